@@ -1,0 +1,21 @@
+/*
+ * Destroys its own GameObject tiempo seconds after it starts.
+ */
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Autodestruir : MonoBehaviour
+{
+	public float tiempo;
+
+	public virtual void Start()
+	{
+		Destroy(gameObject, tiempo);
+	}
+	
+	public virtual void Main()
+	{
+	}
+
+}

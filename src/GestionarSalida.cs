@@ -1,0 +1,126 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// Start lights: lights 1 to 5 come on at 2 to 6 seconds after Start, and at 7 seconds all go off
+/// and the start is allowed.
+/// </summary>
+[Serializable]
+public class GestionarSalida : MonoBehaviour
+{
+	public GUITexture semaforo_1;
+	public GUITexture semaforo_2;
+	public GUITexture semaforo_3;
+	public GUITexture semaforo_4;
+	public GUITexture semaforo_5;
+
+	private float tiempo_semaforo_1 = 0.0f;
+	private float tiempo_semaforo_2 = 0.0f;
+	private float tiempo_semaforo_3 = 0.0f;
+	private float tiempo_semaforo_4 = 0.0f;
+	private float tiempo_semaforo_5 = 0.0f;
+	private float tiempo_salida = 0.0f;
+
+	private bool semaforo_1_desactivado = false;
+	private bool semaforo_2_desactivado = false;
+	private bool semaforo_3_desactivado = false;
+	private bool semaforo_4_desactivado = false;
+	private bool semaforo_5_desactivado = false;
+	private bool salida_permitida = false;
+
+	/// <summary>
+	/// Lights are hidden in Awake so none show before the timers are set in Start.
+	/// </summary>
+	public virtual void Awake()
+	{
+		DesactivarSemaforos();
+	}
+
+	public virtual void Start()
+	{
+		salida_permitida = false;
+
+		// Times are absolute against Time.time, so a scene loaded late still gets the full
+		// 7-second sequence.
+		tiempo_semaforo_1 = 2 + Time.time;
+		tiempo_semaforo_2 = 3 + Time.time;
+		tiempo_semaforo_3 = 4 + Time.time;
+		tiempo_semaforo_4 = 5 + Time.time;
+		tiempo_semaforo_5 = 6 + Time.time;
+		tiempo_salida = 7 + Time.time;
+	}
+
+	public virtual void Update()
+	{
+		bool verdadero_temporal = true;
+
+		if(!salida_permitida)
+		{
+			if(tiempo_semaforo_1 < Time.time)
+			{
+				// The flag makes each light switch on once rather than every frame.
+				if(!semaforo_1_desactivado)
+				{
+					semaforo_1.gameObject.SetActive(true);
+					semaforo_1_desactivado = true;
+				}
+			}
+			if(tiempo_semaforo_2 < Time.time)
+			{
+				if(!semaforo_2_desactivado)
+				{
+					semaforo_2.gameObject.SetActive(true);
+					semaforo_2_desactivado = true;
+				}
+			}
+			if(tiempo_semaforo_3 < Time.time)
+			{
+				if(!semaforo_3_desactivado)
+				{
+					semaforo_3.gameObject.SetActive(true);
+					semaforo_3_desactivado = true;
+				}
+			}
+			if(tiempo_semaforo_4 < Time.time)
+			{
+				if(!semaforo_4_desactivado)
+				{
+					semaforo_4.gameObject.gameObject.SetActive(true);
+					semaforo_4_desactivado = true;
+				}
+			}
+			if(tiempo_semaforo_5 < Time.time)
+			{
+				if(!semaforo_5_desactivado)
+				{
+					semaforo_5.gameObject.SetActive(true);
+					semaforo_5_desactivado = true;
+				}
+			}
+			if(tiempo_salida < Time.time)
+			{
+				// The start is only allowed once light 5 has been lit, keeping the sequence order.
+				if(semaforo_5_desactivado == verdadero_temporal)
+				{
+					salida_permitida = true;
+					DesactivarSemaforos();
+				}
+			}
+		}
+	}
+
+	public virtual bool GetSalidaPermitida()
+	{
+		return salida_permitida;
+	}
+
+	public virtual void DesactivarSemaforos()
+	{
+		semaforo_1.gameObject.SetActive(false);
+		semaforo_2.gameObject.SetActive(false);
+		semaforo_3.gameObject.SetActive(false);
+		semaforo_4.gameObject.SetActive(false);
+		semaforo_5.gameObject.SetActive(false);
+	}
+}
