@@ -6,7 +6,7 @@ using System;
 /// rotation toward the car's.
 /// </summary>
 [Serializable]
-public class CamaraCarSmooth : MonoBehaviour
+public class CarSmoothFollow : MonoBehaviour
 {
 	
 	public GameObject target;
@@ -26,7 +26,7 @@ public class CamaraCarSmooth : MonoBehaviour
 	private float giro_frame_anterior;
 	public float aux;
 	
-	public CamaraCarSmooth()
+	public CarSmoothFollow()
 	{
 		// Runs before the inspector values are applied, so this copies the field default, not the
 		// value set in the editor.
@@ -66,6 +66,16 @@ public class CamaraCarSmooth : MonoBehaviour
 		// distancia along the camera's forward.
 		transform.position = transform.position - transform.rotation * Vector3.forward * distancia ;
 		
+	}
+	
+	public virtual void SetAltura(float a)
+	{
+		altura = a;
+	}
+	
+	public virtual void SetDistancia(float d)
+	{
+		distancia = d;
 	}
 	
 	public virtual Quaternion GiroSmoothMantis(Quaternion origen, Quaternion destino, float smooth)

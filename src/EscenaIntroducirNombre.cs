@@ -34,6 +34,9 @@ public class EscenaIntroducirNombre : MonoBehaviour {
 		// Efectos sonidos botones
 		efecto_sonido_boton = (AudioSource)GetComponent( typeof( AudioSource ) );
 		
+		// The menu bar beside this script stores the shown name when the scene is left through it
+		script_barra_menu = (BarraMenu)GetComponent( typeof( BarraMenu ) );
+		
 		// Establecemos parámetros onGUI
 		EstablecerParametrosOnGUI();
 	}
@@ -60,6 +63,7 @@ public class EscenaIntroducirNombre : MonoBehaviour {
 		
 		// Mostramos en GUITExt el texto escrito en la caja de texto
 		nombre_piloto_grande.text = texto_textfield;
+		script_barra_menu.SetNombrePiloto( texto_textfield );
 		
 		// Comprobación botones pulsados
 		if( Input.touchCount == 0 && boton_guardar_configuracion_pulsado == true ) {
