@@ -86,9 +86,17 @@ namespace Host
 				loading.gameObject.SetActive(false);
 			}
 			Transform glow = scene.transform.Find("guitext_boton_continuar_mundial");
-			if (glow != null) glow.gameObject.AddComponent<IluminacionPeriodicaGUIText>().velocidad = 3;
+			if (glow != null)
+			{
+				IluminacionPeriodicaGUIText light = glow.gameObject.AddComponent<IluminacionPeriodicaGUIText>();
+				light.velocidad = 3;
+				light.rango = 0.2f;
+			}
 			Transform truck = scene.transform.Find("mesh_camion");
 			if (truck != null) truck.gameObject.AddComponent<MeshRenderer>();
+			// The result shows its disqualified texts only when the code activates them.
+			foreach (string hidden in new[] { "guitext_descalificado", "guitext_descalificado_2" })
+				scene.transform.Find(hidden)?.gameObject.SetActive(false);
 		}
 
 		/// <summary>Adds a script and fills its public fields as the inspector would.</summary>

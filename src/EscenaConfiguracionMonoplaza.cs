@@ -237,9 +237,9 @@ public class EscenaConfiguracionMonoplaza : MonoBehaviour{
 				DescontarDinero(10000);
 				nivel_mejoras_resistencia_neumaticos++;
 				EstablecerBarritasMejoras();
-				// This key is the one RecuperarMejorarMonoplazaActualWC reads back into the tyre
-				// level. The keys in this handler and in the loader must change together.
-				PlayerPrefs.SetInt("MejorasResistenciaImpactos",nivel_mejoras_resistencia_neumaticos);
+				// This key is the one RecuperarMejorarMonoplazaActualWC and the race read back into
+				// the tyre level. The keys in this handler and in the loader must change together.
+				PlayerPrefs.SetInt("MejorasResistenciaNeumaticos",nivel_mejoras_resistencia_neumaticos);
 				Color color_boton=boton_mejorar_resistencia_neumaticos.color;
 				color_boton.a=luminosidad_boton;
 				boton_mejorar_resistencia_neumaticos.color=color_boton;
@@ -254,7 +254,7 @@ public class EscenaConfiguracionMonoplaza : MonoBehaviour{
 				EstablecerBarritasMejoras();
 				// This key is the one the loader reads back into the impact level. Both places
 				// must keep the same pairing.
-				PlayerPrefs.SetInt("MejorasResistenciaNeumaticos",nivel_mejoras_resistencia_impactos);
+				PlayerPrefs.SetInt("MejorasResistenciaImpactos",nivel_mejoras_resistencia_impactos);
 				Color color_boton=boton_mejorar_resistencia_impactos.color;
 				color_boton.a=luminosidad_boton;
 				boton_mejorar_resistencia_impactos.color=color_boton;
@@ -573,8 +573,8 @@ public class EscenaConfiguracionMonoplaza : MonoBehaviour{
 	{
 		nivel_mejoras_engine=PlayerPrefs.GetInt("MejorasEngine",0);
 		nivel_mejoras_aerodinamica=PlayerPrefs.GetInt("MejorasAerodinamica",0);
-		nivel_mejoras_resistencia_neumaticos=PlayerPrefs.GetInt("MejorasResistenciaImpactos",0);
-		nivel_mejoras_resistencia_impactos=PlayerPrefs.GetInt("MejorasResistenciaNeumaticos",0);
+		nivel_mejoras_resistencia_neumaticos=PlayerPrefs.GetInt("MejorasResistenciaNeumaticos",0);
+		nivel_mejoras_resistencia_impactos=PlayerPrefs.GetInt("MejorasResistenciaImpactos",0);
 	}
 	#region Functions
 	

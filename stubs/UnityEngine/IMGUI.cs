@@ -48,15 +48,24 @@ namespace UnityEngine
 		internal static readonly Dictionary<int, string> typed = new Dictionary<int, string>();
 		internal static readonly Dictionary<int, float> slid = new Dictionary<int, float>();
 		internal static int textFields, sliders;
+		internal static List<string> row;
+
+		// What a horizontal group shows is recorded as one line.
+		internal static void Show(string what)
+		{
+			if (row != null) row.Add(what.StartsWith("label: ") ? what.Substring(7) : what);
+			else shown.Add(what);
+		}
 
 		internal static void BeginPass()
 		{
 			shown.Clear();
+			row = null;
 			textFields = sliders = 0;
 			matrix = Matrix4x4.identity;
 		}
 
-		public static void Label(Rect position, string text) { shown.Add("label: " + text); }
+		public static void Label(Rect position, string text) { Show("label: " + text); }
 		public static void DrawTexture(Rect position, Texture image) { }
 	}
 
@@ -73,22 +82,27 @@ namespace UnityEngine
 
 		public static void BeginArea(Rect screenRect) { }
 		public static void EndArea() { }
-		public static void BeginHorizontal(params GUILayoutOption[] options) { }
-		public static void EndHorizontal() { }
+		public static void BeginHorizontal(params GUILayoutOption[] options) { GUI.row = new List<string>(); }
+		public static void EndHorizontal()
+		{
+			List<string> r = GUI.row;
+			GUI.row = null;
+			if (r != null && r.Count > 0) GUI.shown.Add("row: " + string.Join(" | ", r));
+		}
 		public static void BeginVertical(params GUILayoutOption[] options) { }
 		public static void EndVertical() { }
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
 		public static void EndScrollView() { }
 		public static void Space(float pixels) { }
 
-		public static void Label(string text, params GUILayoutOption[] options) { GUI.shown.Add("label: " + text); }
+		public static void Label(string text, params GUILayoutOption[] options) { GUI.Show("label: " + text); }
 
 		public static string TextField(string text, int maxLength, params GUILayoutOption[] options)
 		{
 			int n = GUI.textFields++;
 			if (GUI.typed.TryGetValue(n, out string t)) { GUI.typed.Remove(n); text = t; }
 			if (text != null && text.Length > maxLength) text = text.Substring(0, maxLength);
-			GUI.shown.Add("field " + n + ": " + text);
+			GUI.Show("field " + n + ": " + text);
 			return text;
 		}
 
@@ -96,7 +110,7 @@ namespace UnityEngine
 		{
 			int n = GUI.sliders++;
 			if (GUI.slid.TryGetValue(n, out float v)) { GUI.slid.Remove(n); value = Mathf.Clamp(v, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue)); }
-			GUI.shown.Add("slider " + n + ": " + value.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture));
+			GUI.Show("slider " + n + ": " + value.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture));
 			return value;
 		}
 	}
