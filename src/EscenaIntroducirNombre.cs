@@ -30,6 +30,7 @@ public class EscenaIntroducirNombre : MonoBehaviour {
 		
 		// Cargamos el nombre del piloto
 		nombre_piloto_grande.text = PlayerPrefs.GetString( "NombrePiloto", "---" );
+		texto_textfield = nombre_piloto_grande.text;
 		
 		// Efectos sonidos botones
 		efecto_sonido_boton = (AudioSource)GetComponent( typeof( AudioSource ) );
