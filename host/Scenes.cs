@@ -49,6 +49,8 @@ namespace Host
 			{ "array_caracteristicas_basicas_monoplazas", 10 },
 			{ "array_materiales_camion", 10 },
 			{ "array_colores", 8 },
+			{ "array_puntos_raycast_frontales", 3 },
+			{ "array_puntos_raycast_laterales", 3 },
 		};
 
 		static int cells;

@@ -1,6 +1,6 @@
 // Stand-in for Unity's immediate-mode GUI (UnityEngine), written for this project: layout draws
-// nothing; labels, text fields and sliders record what they show for the host to print, and return
-// what the host has typed or slid into them (named by their order in the OnGUI pass).
+// nothing; labels, textures, text fields and sliders record what they show for the host to print,
+// and return what the host has typed or slid into them (named by their order in the OnGUI pass).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -66,7 +66,7 @@ namespace UnityEngine
 		}
 
 		public static void Label(Rect position, string text) { Show("label: " + text); }
-		public static void DrawTexture(Rect position, Texture image) { }
+		public static void DrawTexture(Rect position, Texture image) { Show("texture: " + image.name); }
 	}
 
 	public static class GUIUtility
@@ -109,7 +109,8 @@ namespace UnityEngine
 		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options)
 		{
 			int n = GUI.sliders++;
-			if (GUI.slid.TryGetValue(n, out float v)) { GUI.slid.Remove(n); value = Mathf.Clamp(v, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue)); }
+			if (GUI.slid.TryGetValue(n, out float v)) { GUI.slid.Remove(n); value = v; }
+			value = Mathf.Clamp(value, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue));
 			GUI.Show("slider " + n + ": " + value.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture));
 			return value;
 		}

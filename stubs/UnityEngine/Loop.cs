@@ -79,14 +79,16 @@ namespace UnityEngine
 				foreach (GameObject d in Tree(c.gameObject)) yield return d;
 		}
 
+		// Only the part of the tree whose own switch is on changes with g.
 		internal static void ActiveChanged(GameObject g, bool active)
 		{
-			foreach (GameObject d in Tree(g).ToList())
-				foreach (MonoBehaviour b in d.components.OfType<MonoBehaviour>().ToList())
-				{
-					if (active && d.activeInHierarchy) { if (!b.awoken) Wake(b); else if (b.enabled) Send(b, "OnEnable"); }
-					else if (!active && b.awoken && b.enabled) { Send(b, "OnDisable"); b.coroutines.Clear(); }
-				}
+			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
+			{
+				if (active) { if (!b.awoken) Wake(b); else if (b.enabled) Send(b, "OnEnable"); }
+				else if (b.awoken && b.enabled) { Send(b, "OnDisable"); b.coroutines.Clear(); }
+			}
+			foreach (Transform c in g.transform.children.ToList())
+				if (c.gameObject.activeSelfValue) ActiveChanged(c.gameObject, active);
 		}
 
 		internal static void ScheduleDestroy(Object o, float at) { pendingDestroy.Add(new KeyValuePair<Object, float>(o, at)); }
@@ -96,6 +98,9 @@ namespace UnityEngine
 			if (o.destroyed) return;
 			if (o is GameObject g)
 			{
+				// Every script hears OnDisable while the whole tree still stands, as in Unity.
+				foreach (MonoBehaviour b in Tree(g).SelectMany(d => d.components.OfType<MonoBehaviour>()).ToList())
+					if (b.awoken && Runs(b)) { Send(b, "OnDisable"); b.enabledValue = false; }
 				foreach (GameObject d in Tree(g).Reverse().ToList())
 				{
 					foreach (Component c in d.components.ToList()) DestroyNow(c);
