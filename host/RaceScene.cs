@@ -126,6 +126,9 @@ namespace Host
 				foreach (string tag in tags) Scenes.Child(checkpoints[i], tag).AddComponent<Posicionador>().tag_coche = tag;
 				foreach (Transform t in checkpoints[i].transform) Trigger(t.gameObject);
 			}
+
+			RaceHud.Build(logic);
+			RaceTrack.Build(logic, pause);
 		}
 
 		static Collider Trigger(GameObject g)
@@ -157,7 +160,7 @@ namespace Host
 		/// </summary>
 		public static string Command(string[] w)
 		{
-			if (w[0] != "speed" && w[0] != "cross" && w[0] != "pit") return "unknown command " + w[0];
+			if (w[0] != "speed" && w[0] != "cross" && w[0] != "pit") return RaceHud.Command(w);
 			GameObject car = GameObject.FindGameObjectWithTag(w[1]);
 			if (!car || !car.rigidbody) return "no car " + w[1];
 			switch (w[0])
