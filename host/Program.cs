@@ -106,7 +106,7 @@ namespace Host
 					StandIn.Frame(Frame);
 					return null;
 				default:
-					return RaceScene.Command(w) ?? null;
+					return RaceScene.Command(w);
 			}
 		}
 

@@ -44,7 +44,7 @@ namespace Host
 			StandIn.RegisterPrefab("Coches_IA/Formula1_IA_0", RacePrefabs.Rival(road));
 
 			for (int i = 0; i < 12; i++)
-				new GameObject("Punto_" + (i + 1)).transform.position = new Vector3(i % 2 == 0 ? -2.5f : 2.5f, 0, -4 * i);
+				new GameObject("Punto_" + (i + 1)).transform.position = new Vector3(i % 2 == 0 ? -2.5f : 2.5f, 0, -8 * i);
 
 			GameObject pit = new GameObject("LogicaPitStop");
 			pit.transform.position = new Vector3(-15, 0, -70);

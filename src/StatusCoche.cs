@@ -1,6 +1,6 @@
 /*
  * Tracks a car's damage from impacts and from time spent off the track, and turns the two into a
- * status level from 0 to 4. That level picks a lower engine torque and a HUD status icon. Awake
+ * status level from 0 to 4. That level picks a lower engine torque and a HUD status icon. Start
  * builds a five-step torque table from the car's starting torque. ModificarEstadoImpactos and
  * ModificarEstadoNeumaticos raise the counters, push warning messages to GUICarrera, set the
  * torque and then call ComprobarStatusVehiculo, which maps the counters to the icon and the status
@@ -80,11 +80,14 @@ public class StatusCoche : MonoBehaviour {
 				
 		script_parametros_coche = GetComponent<ParametrosCoche>();
 		script_informacion_gui_carrera = GameObject.Find("GameLogic").GetComponent<GUICarrera>();
-		
+	}
+	
+	public virtual void Start () {
 		engine_torque_status = new float[5];
 	
-		// The table is built from the torque ParametrosCoche holds at Awake, so every reduction is
-		// taken from this starting value and reductions never stack.
+		// The table is built from the torque ParametrosCoche holds at Start, once the grid has set
+		// the chosen car's torque, so every reduction is taken from this starting value and
+		// reductions never stack.
 		engine_torque_status[0] = script_parametros_coche.GetEngineTorque();
 		
 		engine_torque_status[1] = engine_torque_status[0] - 4;

@@ -1,7 +1,8 @@
 // Not part of Unity: the one class through which the host program plays the engine's part on this
 // stand-in. It registers the scene loader and the prefabs, names the PlayerPrefs file, seeds Random,
-// steps frames, feeds touches, keys, mouse, tilt and GUI values, puts ground under a wheel, delivers
-// the physics events the host reads from its input, and collects the lines the stand-ins print.
+// steps frames, feeds touches, keys, mouse, tilt and GUI values, puts ground (and its sideways slip)
+// under a wheel, delivers the physics events the host reads from its input, and collects the lines
+// the stand-ins print.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,7 +40,7 @@ namespace UnityEngine
 		public static void SetTilt(float x) { Input.acceleration = new Vector3(x, Input.acceleration.y, Input.acceleration.z); }
 		public static void TypeText(int field, string text) { GUI.typed[field] = text; }
 		public static void Slide(int slider, float value) { GUI.slid[slider] = value; }
-		public static void PutGround(WheelCollider wheel, Collider ground) { wheel.ground = ground; }
+		public static void PutGround(WheelCollider wheel, Collider ground, float sidewaysSlip = 0) { wheel.ground = ground; wheel.sidewaysSlip = sidewaysSlip; }
 
 		// Physics events: both objects get the message, and a disabled collider reports nothing.
 		public static void Trigger(Collider trigger, Collider other)

@@ -164,11 +164,14 @@ namespace UnityEngine
 
 			fixedAccumulator += Time.deltaTime;
 			float fixedStep = Time.fixedDeltaTime;
+			// Inside FixedUpdate, deltaTime reads the fixed step, as in Unity.
+			Time.deltaTime = fixedStep;
 			while (fixedAccumulator >= fixedStep && fixedStep > 0)
 			{
 				fixedAccumulator -= fixedStep;
 				foreach (MonoBehaviour b in Behaviours()) if (b.started && Runs(b)) Send(b, "FixedUpdate");
 			}
+			Time.deltaTime = dt * Time.timeScale;
 
 			foreach (MonoBehaviour b in Behaviours()) if (b.started && Runs(b)) Send(b, "Update");
 			foreach (MonoBehaviour b in Behaviours()) RunCoroutines(b);
