@@ -64,6 +64,11 @@ namespace Host
 			effects.sonidos_motor = sounds;
 			Scenes.Fill(effects);
 			effects.objeto_estela_agua.AddComponent<ParticleSystem>();
+			// The shadow keeps to the car, level whatever the car's roll.
+			FollowTransform shadow = effects.shadow.AddComponent<FollowTransform>();
+			shadow.targetTransform = car.transform;
+			shadow.faceForward = true;
+			((ColorCamionPlayer)Scenes.Add(car, typeof(ColorCamionPlayer))).mesh_camion.AddComponent<MeshRenderer>();
 
 			Scenes.Add(car, typeof(StatusCoche));
 			car.AddComponent<RPM>().rpm_modo_0 = true;
@@ -97,6 +102,7 @@ namespace Host
 			EfectosMonoplazaIA effects = car.AddComponent<EfectosMonoplazaIA>();
 			effects.objeto_estela_agua = Scenes.Child(car, "EstelaAguaIA");
 			effects.objeto_estela_agua.AddComponent<ParticleSystem>();
+			((ColorCamionIA)Scenes.Add(car, typeof(ColorCamionIA))).mesh_camion.AddComponent<MeshRenderer>();
 			return car;
 		}
 

@@ -52,10 +52,10 @@ namespace Host
 
 			// Walls and signs are prefabs: out of the scene until the wall maker copies them.
 			CreadorMuros walls = new GameObject("Muros").AddComponent<CreadorMuros>();
-			walls.prefab_muro = Prefab("Muro", "Muro");
-			walls.prefab_letrero_20 = Prefab("Letrero_20", "Untagged");
-			walls.prefab_letrero_70 = Prefab("Letrero_70", "Untagged");
-			walls.prefab_letrero_200 = Prefab("Letrero_200", "Untagged");
+			walls.prefab_muro = Prefab("Muro", true);
+			walls.prefab_letrero_20 = Prefab("Letrero_20", false);
+			walls.prefab_letrero_70 = Prefab("Letrero_70", false);
+			walls.prefab_letrero_200 = Prefab("Letrero_200", false);
 			walls.array_puntos = new GameObject[ring.Length];
 			ConexionPuntoMuro[] points = new ConexionPuntoMuro[ring.Length];
 			for (int i = 0; i < ring.Length; i++)
@@ -80,11 +80,16 @@ namespace Host
 			smoke.AddComponent<Autodestruir>().tiempo = 9;
 		}
 
-		static GameObject Prefab(string name, string tag)
+		// A wall is tagged Muro and has a collider, as the collision script expects.
+		static GameObject Prefab(string name, bool wall)
 		{
-			GameObject g = new GameObject(name) { tag = tag };
+			GameObject g = new GameObject(name);
 			g.AddComponent<MeshRenderer>();
-			if (tag == "Muro") g.AddComponent<BoxCollider>();
+			if (wall)
+			{
+				g.tag = "Muro";
+				g.AddComponent<BoxCollider>();
+			}
 			StandIn.RegisterPrefab("Muros/" + name, g);
 			return g;
 		}

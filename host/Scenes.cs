@@ -51,6 +51,9 @@ namespace Host
 			{ "array_colores", 8 },
 			{ "array_puntos_raycast_frontales", 3 },
 			{ "array_puntos_raycast_laterales", 3 },
+			{ "array_skybox_soleado", 3 },
+			{ "array_materiales_camiones", 10 },
+			{ "array_materiales_coches_ia", 10 },
 		};
 
 		static int cells;

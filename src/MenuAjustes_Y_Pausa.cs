@@ -183,9 +183,8 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 				script_parametros_coche.SetAyudaDireccion(ayuda_direccion_activada);
 			} else if (boton_abandonar_pulsado == flag) {
 				boton_abandonar_pulsado = false;
-				// Quitting counts both a race run and an abandonment in saved prefs, then sets the
-				// global flag.
-				PlayerPrefs.SetInt("CarrerasDisputadas", PlayerPrefs.GetInt("CarrerasDisputadas") + 1);
+				// Quitting counts an abandonment in saved prefs (the race end counts the race run),
+				// then sets the global flag.
 				PlayerPrefs.SetInt("Abandonos", PlayerPrefs.GetInt("Abandonos") + 1);
 				VariablesGlobales.abandonar_carrera = true;
 				// Sets the resume flag so that next frame with no touches the game unpauses

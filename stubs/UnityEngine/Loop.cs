@@ -79,9 +79,11 @@ namespace UnityEngine
 				foreach (GameObject d in Tree(c.gameObject)) yield return d;
 		}
 
-		// Only the part of the tree whose own switch is on changes with g.
+		// Only the part of the tree whose own switch is on changes with g. A deactivated object's
+		// sound stops, as in Unity.
 		internal static void ActiveChanged(GameObject g, bool active)
 		{
+			if (!active) foreach (AudioSource a in g.components.OfType<AudioSource>()) a.Stop();
 			foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
 			{
 				if (active) { if (!b.awoken) Wake(b); else if (b.enabled) Send(b, "OnEnable"); }
