@@ -5,17 +5,14 @@ namespace Host
 {
 	/// <summary>
 	/// The race scene's HUD, damage and player pit stop parts: the HUD scripts with the objects they
-	/// find, the minimap with its camera and one marker a car, the dirt beside the track and a pit
-	/// wall. Its commands deliver the collisions and the ground the stand-in does not simulate.
+	/// find, the minimap with its camera and one marker a car, and the dirt beside the track. Its
+	/// commands deliver the collisions and the ground the stand-in does not simulate.
 	/// </summary>
 	public static class RaceHud
 	{
 		public static void Build(GameObject logic)
 		{
 			new GameObject("Base") { tag = "Base" }.AddComponent<BoxCollider>();
-			GameObject wall = new GameObject("Muro") { tag = "Muro" };
-			wall.transform.position = new Vector3(-8, 0, -40);
-			wall.AddComponent<BoxCollider>();
 
 			// The 3D speedometer, lap text and RPM bar float ahead of the car with the HUD object.
 			HUDPlayer hud = new GameObject("HUDPlayer").AddComponent<HUDPlayer>();

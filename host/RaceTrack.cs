@@ -27,8 +27,8 @@ namespace Host
 			pause.texto_mensaje_pantalla = messages.guitext_mensaje.gameObject;
 			pause.fondo_mensaje_pantalla = messages.fondo_mensaje.gameObject;
 			pause.hud_status_monoplaza = GameObject.Find("HUDStatusMonoplaza");
-			pause.minimap = GameObject.Find("MiniMap") ?? pause.minimap;
-			pause.indicador_trasero = GameObject.Find("IndicadorTrasero") ?? pause.indicador_trasero;
+			pause.minimap = GameObject.Find("MiniMap");
+			pause.indicador_trasero = GameObject.Find("IndicadorTrasero");
 			foreach (GUIText help in new[] { pause.guitext_ayuda_direccion, pause.guitext_restaurar_configuracion })
 			{
 				help.transform.parent = pause.textos.transform;

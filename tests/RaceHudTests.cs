@@ -7,13 +7,6 @@ namespace Tests
 {
 	public class RaceHudTests : GameTest
 	{
-		// From the main menu into the first circuit, as the race tests walk.
-		string ToRace(string weather = "boton_clima_seco")
-		{
-			return Run("wait 1.1", "touch boton_nuevo_mundial", "wait 0.3", "touch boton_iniciar_carrera", "wait 0.3", "touch " + weather, "wait 2.4");
-		}
-
-		static GameObject Car(string tag) { return GameObject.FindGameObjectWithTag(tag); }
 		static float Torque() { return Car("Player").GetComponent<ParametrosCoche>().GetEngineTorque(); }
 
 		// The race messages shown over the given seconds, each once, in the order they came.

@@ -7,23 +7,6 @@ namespace Tests
 {
 	public class RaceTests : GameTest
 	{
-		// From the main menu through the garage, weather and preload into the first circuit; the
-		// race scene loads about 0.25 s before this returns.
-		string ToRace(string weather = "boton_clima_seco")
-		{
-			return Run("wait 1.1", "touch boton_nuevo_mundial", "wait 0.3", "touch boton_iniciar_carrera", "wait 0.3", "touch " + weather, "wait 2.4");
-		}
-
-		// Straight into a race with the given laps, car and weather: the rules tests need no menus.
-		static void Race(int laps, int car = 0, bool rain = false)
-		{
-			PlayerPrefs.SetInt("NumeroVueltasCarreras", laps);
-			VariablesGlobales.coche_seleccionado = car;
-			VariablesGlobales.lluvia_activa = rain;
-			StandIn.Load("CIRCUITO_BAHRAIN");
-		}
-
-		static GameObject Car(string tag) { return GameObject.FindGameObjectWithTag(tag); }
 		static ControlMonoplazaIA Rival(int k) { return Car("Player_IA_" + k).GetComponent<ControlMonoplazaIA>(); }
 		static WheelCollider Wheel(string name) { return Car("Player").transform.Find(name + "WheelColliderPlayer").GetComponent<WheelCollider>(); }
 		static float Torque(GameObject car) { return car.GetComponent<ParametrosCoche>().GetEngineTorque(); }

@@ -6,25 +6,8 @@ namespace Tests
 {
 	public class RaceTrackTests : GameTest
 	{
-		// From the main menu through the garage (after the given garage taps), weather and preload
-		// into the first circuit.
-		string ToRace(string weather = "boton_clima_seco", params string[] garage)
-		{
-			Run("wait 1.1", "touch boton_nuevo_mundial", "wait 0.3");
-			Run(garage);
-			return Run("touch boton_iniciar_carrera", "wait 0.3", "touch " + weather, "wait 2.4");
-		}
-
-		// Straight into a race on the given circuit: the rules tests need no menus.
-		static void Race(string circuit = "CIRCUITO_BAHRAIN", bool rain = false)
-		{
-			VariablesGlobales.coche_seleccionado = 0;
-			VariablesGlobales.lluvia_activa = rain;
-			StandIn.Load(circuit);
-		}
-
 		static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
-		static ParametrosCoche Car { get { return Player.GetComponent<ParametrosCoche>(); } }
+		static ParametrosCoche Parametros { get { return Player.GetComponent<ParametrosCoche>(); } }
 		static bool Shown(string name) { return GameObject.Find(name) != null; }
 
 		[Fact]
@@ -43,15 +26,15 @@ namespace Tests
 			Run("wait 1", "slide 0 2.6", "slide 1 1.4", "touch boton_ayuda_direccion");
 			Assert.Equal(paused, Time.time);
 			Assert.False(Shown("gui_seleccion_ayuda_direccion"));
-			Assert.Equal(2, Car.GetSensibilidadControles());
+			Assert.Equal(2, Parametros.GetSensibilidadControles());
 			screen = Run("touch boton_continuar");
 			Assert.Equal(1, Time.timeScale);
 			Assert.Equal(1, AudioListener.volume);
 			Assert.DoesNotContain("boton_continuar", screen);
 			Assert.All(new[] { "boton_menu_ajustes", "controles", "MiniMap", "IndicadorTrasero", "HUDStatusMonoplaza" }, name => Assert.True(Shown(name), name));
-			Assert.Equal(2.6f, Car.GetSensibilidadControles());
-			Assert.Equal(1.4f, Car.GetInputFrenos());
-			Assert.False(Car.GetAyudaDireccion());
+			Assert.Equal(2.6f, Parametros.GetSensibilidadControles());
+			Assert.Equal(1.4f, Parametros.GetInputFrenos());
+			Assert.False(Parametros.GetAyudaDireccion());
 			Assert.Equal(2.6f, PlayerPrefs.GetFloat("SensibilidadControles"));
 			Assert.Equal(1.4f, PlayerPrefs.GetFloat("AjustesInputFrenos"));
 			Assert.Equal(0, PlayerPrefs.GetInt("AyudaDireccion", 1));
@@ -126,8 +109,8 @@ namespace Tests
 			screen = Run("touch boton_restaurar");
 			Assert.Contains("slider 1: 2.667", screen);
 			Assert.True(Shown("gui_seleccion_ayuda_direccion"));
-			Assert.Equal(2, Car.GetSensibilidadControles());
-			Assert.True(Car.GetAyudaDireccion());
+			Assert.Equal(2, Parametros.GetSensibilidadControles());
+			Assert.True(Parametros.GetAyudaDireccion());
 			Assert.Equal(2, PlayerPrefs.GetFloat("SensibilidadControles"));
 			Assert.Equal(1, PlayerPrefs.GetInt("AyudaDireccion"));
 		}
@@ -161,7 +144,7 @@ namespace Tests
 		[InlineData("CIRCUITO_MONACO", "array_skybox_soleado_", true)]
 		public void SunSetsLinearFogAndTheCircuitsSkybox(string circuit, string skybox, bool fog)
 		{
-			Race(circuit);
+			Race(circuit: circuit);
 			Run("wait 0.1");
 			Assert.Equal(fog, RenderSettings.fog);
 			Assert.Equal(FogMode.Linear, RenderSettings.fogMode);

@@ -34,5 +34,25 @@ namespace Tests
 		}
 
 		protected static string Scene { get { return Application.loadedLevelName; } }
+
+		// From the main menu through the garage (after the given garage taps), weather and preload
+		// into the first circuit; the race scene loads about 0.25 s before this returns.
+		protected string ToRace(string weather = "boton_clima_seco", params string[] garage)
+		{
+			Run("wait 1.1", "touch boton_nuevo_mundial", "wait 0.3");
+			Run(garage);
+			return Run("touch boton_iniciar_carrera", "wait 0.3", "touch " + weather, "wait 2.4");
+		}
+
+		// Straight into a race with the given laps, car and weather: the rules tests need no menus.
+		protected static void Race(int laps = 3, int car = 0, bool rain = false, string circuit = "CIRCUITO_BAHRAIN")
+		{
+			PlayerPrefs.SetInt("NumeroVueltasCarreras", laps);
+			VariablesGlobales.coche_seleccionado = car;
+			VariablesGlobales.lluvia_activa = rain;
+			StandIn.Load(circuit);
+		}
+
+		protected static GameObject Car(string tag) { return GameObject.FindGameObjectWithTag(tag); }
 	}
 }
