@@ -13,7 +13,6 @@ namespace UnityEngine
 		public string text = "";
 		public Color color = Color.white;
 		public Vector2 pixelOffset;
-		public int fontSize;
 	}
 
 	public class GUITexture : GUIElement
@@ -28,11 +27,7 @@ namespace UnityEngine
 			Vector3 p = transform.position;
 			return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
 		}
-		public bool HitTest(Vector3 screenPosition)
-		{
-			Rect r = GetScreenRect();
-			return screenPosition.x >= r.x && screenPosition.x < r.x + r.width && screenPosition.y >= r.y && screenPosition.y < r.y + r.height;
-		}
+		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(screenPosition); }
 	}
 
 	public class TextMesh : Component
@@ -173,7 +168,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public float mass = 1f;
 		public float drag;
 		public Vector3 centerOfMass;
@@ -198,7 +192,6 @@ namespace UnityEngine
 		public Collider collider;
 		public GameObject gameObject { get { return collider ? collider.gameObject : null; } }
 		public Transform transform { get { return collider ? collider.transform : null; } }
-		public Vector3 relativeVelocity;
 	}
 
 	public struct WheelFrictionCurve
@@ -214,7 +207,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float forwardSlip;
 		public float sidewaysSlip;
 	}
 
@@ -247,7 +239,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics

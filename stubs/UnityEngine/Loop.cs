@@ -154,7 +154,6 @@ namespace UnityEngine
 
 		internal static void Frame(float dt)
 		{
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			clock += Time.deltaTime;
 			Time.time = (float)clock;

@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		public static float time;
 		public static float deltaTime;
-		public static float unscaledDeltaTime;
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
 		public static int frameCount;
@@ -41,13 +40,12 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode { None, Space, Escape, Home, Menu, Mouse0, Mouse1, Mouse2, LeftArrow, RightArrow, UpArrow, DownArrow }
+	public enum KeyCode { None, Space, Escape, Home, Menu, Mouse0, Mouse1 }
 
 	public static class Input
 	{
@@ -145,9 +143,6 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class RangeAttribute : Attribute
