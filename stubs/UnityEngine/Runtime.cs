@@ -52,7 +52,6 @@ namespace UnityEngine
 		internal static Touch[] nextTouches = new Touch[0];
 		internal static readonly HashSet<KeyCode> nextKeys = new HashSet<KeyCode>();
 		internal static bool nextMouseDown;
-		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static HashSet<KeyCode> keys = new HashSet<KeyCode>(), lastKeys = new HashSet<KeyCode>();
 		static bool mouseDown;
 
@@ -66,7 +65,8 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && lastKeys.Contains(key); }
-		public static float GetAxis(string axis) { return axes.TryGetValue(axis, out float v) ? v : 0f; }
+		// No axis is set up on a phone: the keyboard axes serve the editor only.
+		public static float GetAxis(string axis) { return 0f; }
 
 		internal static void BeginFrame()
 		{
