@@ -160,12 +160,13 @@ namespace Host
 
 		public static AudioClip Clip(string name) { return new AudioClip { name = name, length = 0.1f }; }
 
-		// Every GUITexture gets a screen rectangle of its own, in a grid of 10 by 10 cells, so that a
-		// tap hits that one only.
+		// Every GUITexture gets a screen rectangle of its own, in a grid of 10 by 10 cells filled from
+		// the top row down, clear of the race controls laid out along the bottom, so that a tap hits
+		// that one only.
 		public static void Place(GUITexture t)
 		{
 			int k = cells++;
-			t.transform.position = new Vector3((k % 10) / 10f, (k / 10 % 10) / 10f, 0);
+			t.transform.position = new Vector3((k % 10) / 10f, (9 - k / 10 % 10) / 10f, 0);
 			t.pixelInset = new Rect(2, 2, Screen.width / 10f - 4, Screen.height / 10f - 4);
 		}
 	}
