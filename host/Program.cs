@@ -153,6 +153,11 @@ namespace Host
 						s.AppendLine("  button " + g.name + (tex.texture ? " [" + tex.texture.name + "]" : "") + Alpha(tex.color));
 				}
 			foreach (string shown in StandIn.GuiShown()) s.AppendLine("  gui " + shown);
+			// What the speakers play: each sound by its object's name and pitch, repeats counted.
+			IEnumerable<string> sounds = StandIn.Objects().Where(o => o.activeInHierarchy && o.audio && o.audio.enabled && o.audio.isPlaying && !o.audio.mute)
+				.GroupBy(o => o.name + (o.audio.pitch != 1 ? " pitch " + o.audio.pitch.ToString("0.00", CultureInfo.InvariantCulture) : ""))
+				.Select(g => g.Key + (g.Count() > 1 ? " x" + g.Count() : ""));
+			if (AudioListener.volume > 0 && sounds.Any()) s.AppendLine("  sounds: " + string.Join(", ", sounds));
 			return s.ToString();
 		}
 

@@ -53,7 +53,8 @@ namespace Host
 			};
 			car.AddComponent<ControlCochePlayer>();
 
-			GameObject sounds = Scenes.Child(car, "SonidosPlayer");
+			// SonidosPlayer holds the player's sounds; EfectosCoche switches the engine, a child of it.
+			GameObject sounds = Scenes.Child(Scenes.Child(car, "SonidosPlayer"), "SonidoMotorPlayer");
 			sounds.AddComponent<AudioSource>().loop = true;
 			SonidoMotor engine = sounds.AddComponent<SonidoMotor>();
 			engine.min_pitch = 0.5f;

@@ -89,7 +89,12 @@ namespace Host
 			GameObject chase = new GameObject("CamaraExterior");
 			CarSmoothFollow follow = chase.AddComponent<CarSmoothFollow>();
 			follow.smooth_rotacion = 0.05f;
-			GameObject eye = Scenes.Child(chase, "ObjetoCamaraExterior");
+			// The eye sits raised and tilted down toward the car; its mount holds that offset, as the
+			// shake owns the eye's own height.
+			GameObject mount = Scenes.Child(chase, "SoporteCamaraExterior");
+			GameObject eye = Scenes.Child(mount, "ObjetoCamaraExterior");
+			mount.transform.localPosition = new Vector3(0, 6, 3);
+			mount.transform.localRotation = Quaternion.Euler(45, 0, 0);
 			eye.AddComponent<Camera>();
 			EfectoVibracionCamara shake = eye.AddComponent<EfectoVibracionCamara>();
 			shake.rango = 0.05f;

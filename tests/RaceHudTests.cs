@@ -100,11 +100,16 @@ namespace Tests
 			Assert.Contains("button gui_desmontar_carroceria", screen);
 			Assert.DoesNotContain("gui_colocar", screen);
 
-			screen = Run("click gui_quitar_rueda_monoplaza_0", "click gui_quitar_rueda_monoplaza_1", "click gui_quitar_rueda_monoplaza_2", "click gui_quitar_rueda_monoplaza_3");
+			// Each button takes off or refits its own wheel only, though wheels 0 and 2 (1 and 3) share a side.
+			Run("click gui_quitar_rueda_monoplaza_2");
 			Assert.Null(GameObject.Find("MeshRuedaMonoplaza_2"));
+			Assert.NotNull(GameObject.Find("MeshRuedaMonoplaza_0"));
+			screen = Run("click gui_quitar_rueda_monoplaza_3", "click gui_quitar_rueda_monoplaza_0", "click gui_quitar_rueda_monoplaza_1");
 			foreach (int i in new[] { 0, 1, 2, 3 }) Assert.Contains("button gui_colocar_rueda_monoplaza_" + i, screen);
-			Run("click gui_colocar_rueda_monoplaza_0", "click gui_colocar_rueda_monoplaza_1", "click gui_colocar_rueda_monoplaza_2", "click gui_colocar_rueda_monoplaza_3");
-			Assert.NotNull(GameObject.Find("MeshRuedaMonoplaza_2"));
+			Run("click gui_colocar_rueda_monoplaza_3");
+			Assert.NotNull(GameObject.Find("MeshRuedaMonoplaza_3"));
+			Assert.Null(GameObject.Find("MeshRuedaMonoplaza_1"));
+			Run("click gui_colocar_rueda_monoplaza_2", "click gui_colocar_rueda_monoplaza_1", "click gui_colocar_rueda_monoplaza_0");
 			Assert.Contains("button gui_reparar_carroceria", Run("click gui_desmontar_carroceria"));
 			Assert.Equal(RigidbodyConstraints.FreezeAll, player.rigidbody.constraints);
 			screen = Run("click gui_reparar_carroceria");

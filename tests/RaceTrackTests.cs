@@ -115,10 +115,10 @@ namespace Tests
 			Assert.Equal(1, PlayerPrefs.GetInt("AyudaDireccion"));
 		}
 
-		// Each sound button silences its sounds and shows its mark, still shown when the menu opens
-		// again, and a second press brings them back.
+		// Each sound button silences its sounds, still silent once the race goes on, and shows its
+		// mark, still shown when the menu opens again, and a second press brings them back.
 		[Theory]
-		[InlineData("boton_sonido_motor", "marcar_silenciar_sonido_motor", "SonidosPlayer", 0)]
+		[InlineData("boton_sonido_motor", "marcar_silenciar_sonido_motor", "SonidoMotorPlayer", 0)]
 		[InlineData("boton_sonido_musica", "marcar_silenciar_sonido_musica", "musica_fondo", 11)]
 		public void SoundButtonsSilenceAndBringBackTheirSounds(string button, string mark, string sound, int rivals)
 		{
@@ -128,7 +128,9 @@ namespace Tests
 			Assert.False(source.isPlaying);
 			Assert.Equal(rivals, GameObject.FindGameObjectsWithTag("SonidoMotorIA").Length);
 			Assert.True(Shown(mark));
-			Run("touch boton_continuar", "touch boton_menu_ajustes");
+			Run("touch boton_continuar", "wait 1.1");
+			Assert.False(source.isPlaying || source.gameObject.activeInHierarchy);
+			Run("touch boton_menu_ajustes");
 			Assert.True(Shown(mark));
 			Run("touch " + button, "touch boton_continuar", "wait 1.1");
 			Assert.True(source.isPlaying);
