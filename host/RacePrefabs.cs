@@ -54,15 +54,15 @@ namespace Host
 			car.AddComponent<ControlCochePlayer>();
 
 			// SonidosPlayer holds the player's sounds; EfectosCoche switches the engine, a child of it.
-			GameObject sounds = Scenes.Child(Scenes.Child(car, "SonidosPlayer"), "SonidoMotorPlayer");
-			sounds.AddComponent<AudioSource>().loop = true;
-			SonidoMotor engine = sounds.AddComponent<SonidoMotor>();
+			GameObject engineSound = Scenes.Child(Scenes.Child(car, "SonidosPlayer"), "SonidoMotorPlayer");
+			engineSound.AddComponent<AudioSource>().loop = true;
+			SonidoMotor engine = engineSound.AddComponent<SonidoMotor>();
 			engine.min_pitch = 0.5f;
 			engine.max_pitch = 2.2f;
 			engine.divisor_pitch = 3500;
 			engine.volumen = 0.6f;
 			EfectosCoche effects = car.AddComponent<EfectosCoche>();
-			effects.sonidos_motor = sounds;
+			effects.sonidos_motor = engineSound;
 			Scenes.Fill(effects);
 			effects.objeto_estela_agua.AddComponent<ParticleSystem>();
 			// The shadow keeps to the car, level whatever the car's roll.
