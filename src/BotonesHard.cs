@@ -26,7 +26,7 @@ public class BotonesHard : MonoBehaviour
 		{
 			Application.Quit();
 		}
-		else if (Input.GetKey(KeyCode.Escape))
+		else if (Input.GetKeyDown(KeyCode.Escape))
 		 {
 		 	Application.LoadLevel("MENU_PRINCIPAL");
 		 }

@@ -51,11 +51,10 @@ public class CarSmoothFollow : MonoBehaviour
 	public virtual void  LateUpdate ()
 	{
 		//SMOOTH ROTACION
-		diferencia_angulos_camara_target = transform.eulerAngles.y - target.transform.eulerAngles.y;
+		diferencia_angulos_camara_target = Mathf.Abs(Mathf.DeltaAngle(target.transform.eulerAngles.y, transform.eulerAngles.y));
 
-		// Lerp factor grows with the yaw gap and frame time; the gap is a raw Euler difference, so
-		// 350 against 10 degrees gives 340 rather than -20. Lerp clamps the factor to 0..1, and a
-		// negative gap gives 0, so no turn that frame.
+		// Lerp factor grows with the yaw gap and frame time; the gap is the shortest turn either
+		// way, so 350 against 10 degrees gives 20. Lerp clamps the factor to 0..1.
 		aux = diferencia_angulos_camara_target * Time.deltaTime*100 * smooth_rotacion;
 		
 		transform.rotation = Quaternion.Lerp(transform.rotation, target.transform.rotation, aux);

@@ -332,7 +332,8 @@ public class ControlMonoplazaIA : MonoBehaviour
 			}
 			else
 			{
-				input_motor = 1f;
+				// Anything else ahead keeps the throttle, or the braking, chosen for the waypoint.
+				input_motor = Mathf.Min(input_motor, 1f);
 			}
 		}
 		// Side rays reach 3 units and only react to the player, steering slightly away.

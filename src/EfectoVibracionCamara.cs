@@ -39,7 +39,7 @@ public class EfectoVibracionCamara : MonoBehaviour {
 				posicion = transform.localPosition;
 				posicion.y = transform.localPosition.y - velocidad_vibracion;
 				transform.localPosition = posicion;
-				if (transform.localPosition.y <= rango){
+				if (transform.localPosition.y <= -rango){
 					bajar = false;
 					subir = true;
 				}

@@ -122,9 +122,9 @@ public class EfectosCoche : MonoBehaviour
 		//Determining which surface is in contact with the wheels
 		bool estado_sonido_gravilla=true;
 		
-		if(rueda_delantera_derecha.GetGroundHit(out ground_hit_rueda_delantera_derecha)){
-			// The left front hit is read here without checking its own GetGroundHit result, so it
-			// may hold data from an earlier step.
+		// Both front hits are read below, so both front wheels must be on the ground.
+		if(rueda_delantera_derecha.GetGroundHit(out ground_hit_rueda_delantera_derecha)
+		&& rueda_delantera_izquierda.GetGroundHit(out ground_hit_rueda_delantera_izquierda)){
 			if(ground_hit_rueda_delantera_derecha.collider.tag=="Base"
 			&& ground_hit_rueda_delantera_izquierda.collider.tag=="Base"){
 				

@@ -20,8 +20,8 @@ public class EntradaPitStopIA : MonoBehaviour
 		script_gui_carrera = (GUICarrera)GameObject.Find("GameLogic").GetComponent(typeof(GUICarrera));
 		if (VariablesGlobales.modo_juego == "WORLD_CHAMPIONSHIP")
 		{
-			// The AI car script is looked up only in this mode; elsewhere it stays null and
-			// OnTriggerEnter will fail on it.
+			// The AI car script is looked up only in this mode; OnTriggerEnter takes it from the car
+			// that enters, in any mode.
 			script_control_monoplaza_ia = (ControlMonoplazaIA)GameObject.FindGameObjectWithTag(tag_ia).GetComponent(typeof(ControlMonoplazaIA));
 		}
 	}
@@ -31,6 +31,7 @@ public class EntradaPitStopIA : MonoBehaviour
 		if (other.gameObject.tag == tag_ia)
 		{
 			player_ia = other.gameObject;
+			script_control_monoplaza_ia = (ControlMonoplazaIA)player_ia.GetComponent(typeof(ControlMonoplazaIA));
 			// The car is stopped and frozen for the stop; the trigger is disabled so it fires only
 			// once.
 			player_ia.rigidbody.velocity = Vector3.zero;

@@ -196,11 +196,11 @@ public class EscenaConfiguracionMonoplaza : MonoBehaviour{
 		}
 		
 		// At most one pending action runs on each release, in the order of this chain. Other
-		// marked flags stay set and run on later frames with no touches, without rechecking the
-		// money.
+		// marked flags stay set and run on later frames with no touches, while the money still
+		// covers them.
 		if(Input.touchCount==0)
 		{
-	  		if(boton_mejorar_engine_pulsado==true)
+	  		if(boton_mejorar_engine_pulsado==true && dinero>=10000)
 			{
 				boton_mejorar_engine_pulsado=false;
 				// The charge happens before the level is raised and saved. Both values are written
@@ -217,7 +217,7 @@ public class EscenaConfiguracionMonoplaza : MonoBehaviour{
 				EstablecerLuminosidadBotonesComprar();
 				efecto_sonido_boton.PlayOneShot(clip_sonido_comprar,1);
 			}
-			else if(boton_mejorar_aerodinamica_pulsado==true)
+			else if(boton_mejorar_aerodinamica_pulsado==true && dinero>=10000)
 			{
 				boton_mejorar_aerodinamica_pulsado=false;
 				DescontarDinero(10000);
@@ -231,7 +231,7 @@ public class EscenaConfiguracionMonoplaza : MonoBehaviour{
 				efecto_sonido_boton.PlayOneShot(clip_sonido_comprar,1);
 			}
 			
-			else if(boton_mejorar_resistencia_neumaticos_pulsado==true)
+			else if(boton_mejorar_resistencia_neumaticos_pulsado==true && dinero>=10000)
 			{
 				boton_mejorar_resistencia_neumaticos_pulsado=false;
 				DescontarDinero(10000);
@@ -246,7 +246,7 @@ public class EscenaConfiguracionMonoplaza : MonoBehaviour{
 				EstablecerLuminosidadBotonesComprar();
 				efecto_sonido_boton.PlayOneShot(clip_sonido_comprar,1);
 			}
-			else if(boton_mejorar_resistencia_impactos_pulsado==true)
+			else if(boton_mejorar_resistencia_impactos_pulsado==true && dinero>=10000)
 			{
 				boton_mejorar_resistencia_impactos_pulsado=false;
 				DescontarDinero(10000);

@@ -100,8 +100,8 @@ public class EscenaLogrosYEstadisticas : MonoBehaviour {
 			guitext_datos_categoria_piloto.text = System.Math.Round( ( double )( media_puntos_totales / 2.5f ), 2 ).ToString() + "/10";
 			
 		} else {
-			// With no races run, the average shows "0/10" and the category shows "---".
-			guitext_datos_media_puntos_carrera.text = "0/10";
+			// With no races run, the average shows "0" and the category shows "---".
+			guitext_datos_media_puntos_carrera.text = "0";
 			guitext_datos_categoria_piloto.text = "---";
 		}
 	}

@@ -38,7 +38,7 @@ public class MostrarFPS : MonoBehaviour
 		timeleft -= Time.deltaTime;
 		// Each frame adds its instant rate, so the label is the mean of per-frame rates, scaled by
 		// timeScale; at timeScale 0 it reads zero.
-		accum += Time.timeScale/Time.deltaTime;
+		accum += (Time.deltaTime > 0f) ? Time.timeScale/Time.deltaTime : 0f;
 		++frames;
 
 		// Interval ended - update GUI text and start new interval

@@ -84,6 +84,10 @@ namespace Tests
 			Run("ground Carretera 0.7", "wait 0.1");
 			Assert.False(effects.GetHaciendoTrompo());
 			Assert.Equal(1, rear.sidewaysFriction.stiffness);
+			// A front-left wheel in the air leaves the surface as it was.
+			StandIn.PutGround(Car("Player").GetComponent<ParametrosCoche>().wheel_collider_delantero_izquierdo, null);
+			Run("wait 0.1");
+			Assert.Equal("Asfalto", effects.GetSuperficie());
 		}
 
 		[Fact]

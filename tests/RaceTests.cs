@@ -108,6 +108,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ARivalLeavesItsPitOutsideTheChampionshipToo()
+		{
+			VariablesGlobales.modo_juego = "VUELTA_RAPIDA";
+			try
+			{
+				Race();
+				Run("wait 7.5", "pit Player_IA_0", "wait 3.1");
+				Assert.Equal(RigidbodyConstraints.None, Rival(0).rigidbody.constraints);
+			}
+			finally { VariablesGlobales.modo_juego = "WORLD_CHAMPIONSHIP"; }
+		}
+
+		[Fact]
 		public void OneLapRaceEndsInTheCrossingOrderWithPointsStatisticsAndResult()
 		{
 			PlayerPrefs.SetInt("NumeroVueltasCarreras", 1);
@@ -225,6 +238,15 @@ namespace Tests
 				Assert.Equal(d, chase.distancia);
 				Assert.Equal(d, Vector3.Distance(chase.transform.position, Car("Player").transform.position), 3);
 				Run("touch boton_cambio_camara");
+			}
+			// A car turned 30 degrees left or right of the camera's heading, across 0 or not, is
+			// followed round.
+			foreach (float turn in new[] { 30f, -30f })
+			{
+				float yaw = (chase.transform.eulerAngles.y + turn + 360) % 360;
+				Car("Player").transform.eulerAngles = new Vector3(0, yaw, 0);
+				Run("wait 0.1");
+				Assert.Equal(0, Mathf.DeltaAngle(chase.transform.eulerAngles.y, yaw), 1);
 			}
 		}
 	}

@@ -205,13 +205,13 @@ namespace Tests
 		[InlineData(1, 25, "25", "10/10")]
 		[InlineData(4, 10, "2.5", "1/10")]
 		[InlineData(3, 0, "0", "0/10")]
-		[InlineData(0, 40, null, "---")]
+		[InlineData(0, 40, "0", "---")]
 		public void AverageIsPointsPerRaceAndRatingIsAverageOverTwoAndAHalf(int races, int points, string average, string rating)
 		{
 			PlayerPrefs.SetInt("CarrerasDisputadas", races);
 			PlayerPrefs.SetInt("PuntosTotalesGlobales", points);
 			Run(Start, "touch boton_logros", Sound);
-			if (average != null) Assert.Equal(average, Find<GUIText>("guitext_datos_media_puntos_carrera").text);
+			Assert.Equal(average, Find<GUIText>("guitext_datos_media_puntos_carrera").text);
 			Assert.Equal(rating, Find<GUIText>("guitext_datos_categoria_piloto").text);
 		}
 
@@ -234,7 +234,8 @@ namespace Tests
 		[InlineData("boton_atras", "type 0 Ayrton", "Ayrton")]
 		[InlineData("boton_menu_principal", "type 0 Ayrton", "Ayrton")]
 		[InlineData("boton_atras", "wait 0.05", "Nelson")]
-		public void PilotNameIsSavedWhenLeavingThroughTheBar(string button, string typing, string saved)
+		[InlineData("boton_guardar_configuracion", "wait 0.05", "Nelson")]
+		public void PilotNameIsSavedWhenLeavingByTheBarOrTheSaveButton(string button, string typing, string saved)
 		{
 			PlayerPrefs.SetString("NombrePiloto", "Nelson");
 			Run(Start, "touch boton_establecer_nombre", Sound);

@@ -387,6 +387,9 @@ namespace UnityEngine
 		public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+		// The signed turn from current to target, from -180 to 180 degrees.
+		public static float DeltaAngle(float current, float target) =>
+			(float)(((target - current) % 360.0 + 540.0) % 360.0) - 180f;
 	}
 
 	public struct Color
