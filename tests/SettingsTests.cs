@@ -26,7 +26,6 @@ namespace Tests
 		static string Slider(string screen, int n) { return Regex.Match(screen, $"slider {n}: ([-0-9.]+)").Groups[1].Value; }
 		static string Field(string screen, int n) { return Regex.Match(screen, $"field {n}: ([^|\r\n]*)").Groups[1].Value; }
 
-		// Job 9
 		[Fact]
 		public void InterstitialRestoresTimeAndSoundShowsAdAndReturnsToMainMenuAfterTwoSeconds()
 		{
@@ -44,7 +43,6 @@ namespace Tests
 			Assert.Equal("MENU_PRINCIPAL", Scene);
 		}
 
-		// Job 10
 		[Theory]
 		[InlineData("boton_control_settings", "MENU_OPTIONS_CONTROL_SETTINGS")]
 		[InlineData("boton_options_racing", "MENU_OPTIONS_RACING")]
@@ -60,7 +58,6 @@ namespace Tests
 			Assert.Equal("MENU_OPTIONS", Scene);
 		}
 
-		// Job 11
 		[Fact]
 		public void RaceOptionsKeepOneMarkerPerGroupAndSaveReturnsToOptions()
 		{
@@ -90,7 +87,6 @@ namespace Tests
 			Assert.Equal("Hard", PlayerPrefs.GetString("Dificultad"));
 		}
 
-		// Job 12
 		[Fact]
 		public void ControlSchemeTapsMoveMarkerAndInfoAndSaveStoresControl()
 		{
@@ -119,7 +115,6 @@ namespace Tests
 				Assert.Equal(m == marker, Shown(m));
 		}
 
-		// Job 13
 		[Fact]
 		public void GearboxSlidersRestoreAndSaveMarchas()
 		{
@@ -156,7 +151,6 @@ namespace Tests
 			Assert.Equal(max, PlayerPrefs.GetFloat("Marcha_" + (gear + 1)));
 		}
 
-		// Job 14
 		[Fact]
 		public void GridNamesAreCutToTenEmptyOnesGetDefaultsAndAllAreSavedWithColours()
 		{
@@ -185,7 +179,6 @@ namespace Tests
 			Assert.Equal(defaultName, PlayerPrefs.GetString(key));
 		}
 
-		// Job 15
 		[Fact]
 		public void StatisticsShowCountersAverageAndRating()
 		{
@@ -215,7 +208,6 @@ namespace Tests
 			Assert.Equal(rating, Find<GUIText>("guitext_datos_categoria_piloto").text);
 		}
 
-		// Job 16
 		[Fact]
 		public void PilotNameIsCutToTenShownLargeAndInBarAndSavedBySaveButton()
 		{
