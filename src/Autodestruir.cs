@@ -13,9 +13,5 @@ public class Autodestruir : MonoBehaviour
 	{
 		Destroy(gameObject, tiempo);
 	}
-	
-	public virtual void Main()
-	{
-	}
 
 }

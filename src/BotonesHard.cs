@@ -31,8 +31,4 @@ public class BotonesHard : MonoBehaviour
 		 	Application.LoadLevel("MENU_PRINCIPAL");
 		 }
 	}
-	
-	public virtual void  Main (){
-		
-	}
 }

@@ -9,9 +9,6 @@ public class Collisionador : MonoBehaviour {
 	private bool desactivar_impactos;
 	private StatusCoche script_status_coche;
 
-	public Collisionador() {
-	}
-
 	public virtual void Awake() {
 		sonido_impacto.pitch = 1f;
 		sonido_impacto.volume = 0.1f;
@@ -43,8 +40,5 @@ public class Collisionador : MonoBehaviour {
 		if (sonido_impacto.gameObject.activeInHierarchy) {
 			sonido_impacto.PlayOneShot(sonido_impacto.clip, 1f);
 		}
-	}
-
-	public virtual void Main() {
 	}
 }

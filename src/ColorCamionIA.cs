@@ -14,8 +14,4 @@ public class ColorCamionIA : MonoBehaviour
 		// so every index is valid.
 		mesh_camion.renderer.material = array_materiales_coches_ia[UnityEngine.Random.Range(0, array_materiales_coches_ia.Length)];
 	}
-
-	public virtual void Main()
-	{
-	}
 }

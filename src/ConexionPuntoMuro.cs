@@ -36,9 +36,4 @@ public class ConexionPuntoMuro : MonoBehaviour
 			Gizmos.DrawLine(transform.position, next.transform.position);
 		}
 	}
-	
-	public virtual void  Main (){
-	
-	
-	}
 }

@@ -402,9 +402,5 @@ public class ControlMonoplazaIA : MonoBehaviour
 		}
 	}
 
-	public virtual void Main()
-	{
-	}
-
 	private string nombre_piloto;
 }

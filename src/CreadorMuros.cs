@@ -110,7 +110,4 @@ public class CreadorMuros : MonoBehaviour
 			}
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

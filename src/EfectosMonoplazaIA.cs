@@ -41,8 +41,4 @@ public class EfectosMonoplazaIA : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

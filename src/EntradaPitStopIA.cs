@@ -51,8 +51,4 @@ public class EntradaPitStopIA : MonoBehaviour
 		yield return new WaitForSeconds(4f);
 		script_control_monoplaza_ia.SetParadaPitlaneEfectuada(true);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -87,7 +87,4 @@ public class EscenaAlertaBorrarDatos : MonoBehaviour
 			Application.LoadLevel(escena);
 		}
 	}
-	
-	public virtual void  Main (){
-	}
 }

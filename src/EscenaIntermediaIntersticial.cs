@@ -25,8 +25,4 @@ public class EscenaIntermediaIntersticial : MonoBehaviour
 			new WaitForSeconds(2);
 		Application.LoadLevel("MENU_PRINCIPAL");
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

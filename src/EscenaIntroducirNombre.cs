@@ -127,8 +127,4 @@ public class EscenaIntroducirNombre : MonoBehaviour {
 			Application.LoadLevel( escena );
 		}
 	}
-	
-	void Main() {
-		
-	}
 }

@@ -256,8 +256,4 @@ public class EscenaListadoClasificacion : MonoBehaviour {
 			Application.LoadLevel( escena );
 		}
 	}
-	
-	void Main() {
-		
-	}
 }

@@ -105,8 +105,4 @@ public class EscenaLogrosYEstadisticas : MonoBehaviour {
 			guitext_datos_categoria_piloto.text = "---";
 		}
 	}
-	
-	void Main() {
-		
-	}
 }

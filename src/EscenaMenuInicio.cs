@@ -159,8 +159,4 @@ public class EscenaMenuInicio : MonoBehaviour {
 			Application.LoadLevel( escena );
 		}
 	}
-	
-	void Main() {
-		
-	}
 }

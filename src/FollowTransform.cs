@@ -32,8 +32,4 @@ public class FollowTransform : MonoBehaviour
 				=
 				targetTransform.forward;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Toggles effects and music by activating or deactivating their objects, tracking the state for

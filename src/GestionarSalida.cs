@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Start lights: lights 1 to 5 come on at 2 to 6 seconds after Start, and at 7 seconds all go off

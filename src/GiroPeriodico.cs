@@ -14,7 +14,4 @@ public class GiroPeriodico : MonoBehaviour
 	{
 		transform.localRotation = Quaternion.Euler(0, Mathf.Sin(Time.time * velocidad_rotacion) * angulo_maximo, 0);	
 	}
-	
-	public virtual void  Main (){
-	}
 }

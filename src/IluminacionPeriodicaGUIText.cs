@@ -23,7 +23,4 @@ public class IluminacionPeriodicaGUIText : MonoBehaviour
 		color.a = Mathf.Sin(Time.time * velocidad) *  rango + intensidad_inicial;
 		guiText.color = color;
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -104,8 +104,4 @@ public class IndicadorTrasero : MonoBehaviour
 		// Shown distance subtracts 6, e.g. 26.7 units displays as 20.
 		guitext_distancia.guiText.text = Mathf.FloorToInt(distancia_monoplaza_mas_cercano - 6f).ToString();
 	}
-
-	public virtual void Main()
-	{
-	}
 }

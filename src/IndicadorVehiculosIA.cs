@@ -124,7 +124,4 @@ public class IndicadorVehiculosIA : MonoBehaviour {
 		guitexture_fondo.color = color_fondo;
 		guitext_nombre_piloto.text = array_script_control_monoplaza_ia[indice_array_monoplaza_mas_cercano].GetNombrePiloto();
 	}
-
-	public virtual void Main() {
-	}
 }

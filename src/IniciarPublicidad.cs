@@ -11,8 +11,4 @@ public class IniciarPublicidad : MonoBehaviour
 	{
 		Publicidad.IniciarIntersticialAdmob();
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -52,9 +52,6 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 	private Vector2 input_position;
 	private bool cargando_escena;
 
-	public MenuAjustes_Y_Pausa() {
-	}
-
 	public virtual void Awake() {
 		EstablecerParametrosOnGUI();
 		AjustarGUI();
@@ -282,8 +279,5 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 			cargando_escena = true;
 			Application.LoadLevel(escena);
 		}
-	}
-
-	public virtual void Main() {
 	}
 }

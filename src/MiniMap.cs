@@ -27,8 +27,5 @@ public class MiniMap : MonoBehaviour
 		camara.camera.farClipPlane = 500;
 		camara.camera.nearClipPlane = 0.2f;
 	}
-	
-	public virtual void  Main (){
-	}
 
 }

@@ -48,8 +48,4 @@ public class MusicaFondo : MonoBehaviour
 		else
 			sound_source.mute = true;
 	}
-	
-	
-	public virtual void  Main (){
-	}
 }

@@ -84,8 +84,4 @@ public class ObliqueNear : MonoBehaviour
 			CalculateObliqueMatrix(projection,
 				viewSpacePlane);
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -58,7 +58,4 @@ public class Posicionador : MonoBehaviour
 		yield return new WaitForSeconds (30);
 		col.enabled = true;
 	}
-
-	public virtual void  Main (){
-	}
 }

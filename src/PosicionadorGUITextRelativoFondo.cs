@@ -16,7 +16,4 @@ public class PosicionadorGUITextRelativoFondo : MonoBehaviour
 		offset.y = fondo_guitexture.guiTexture.pixelInset.y + fondo_guitexture.guiTexture.pixelInset.height / 2;
 		guiText.pixelOffset = offset;
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -356,8 +356,4 @@ public class VariablesGlobales : MonoBehaviour
 			Application.LoadLevel("CIRCUITO_BRASIL");
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

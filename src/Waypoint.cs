@@ -60,8 +60,4 @@ public class Waypoint : MonoBehaviour
 			Gizmos.DrawLine(transform.position, next.transform.position);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

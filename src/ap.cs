@@ -76,7 +76,4 @@ public class ap : MonoBehaviour
 		int t_ms = (int)((t_horas * 100) % 100);
 		return String.Format("{0:00}:{1:00}:{2:00}",t_mins,t_secs,t_ms);
 	}
-	
-	public virtual void  Main (){
-	}
 }
