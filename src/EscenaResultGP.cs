@@ -53,7 +53,7 @@ public class EscenaResultGP : MonoBehaviour
 		efecto_sonido_boton = (AudioSource) GetComponent(typeof(AudioSource));
 		// Twelve rows by eighteen columns: rows are read as drivers and columns as circuits,
 		// matching the PUNTUACION_PLAYER_i_CIRCUITO_j keys.
-		matriz_puntuaciones = (System.Int32[,]) System.Array.CreateInstance(typeof(System.Int32),new int[] { 12, 18});
+		matriz_puntuaciones = new int[12, 18];
 		array_puntuaciones_totales = (System.Int32[]) new UnityScript.Lang.Array(12).ToBuiltin(typeof(System.Int32));
 		array_puntos_totales = new UnityScript.Lang.Array(12);
 		
@@ -170,10 +170,10 @@ public class EscenaResultGP : MonoBehaviour
 	{
 		guitext_descalificado.text = TextoJuego.descalificado_1;
 		guitext_descalificado_2.text = TextoJuego.descalificado_2;
-		guitext_dinero_conseguido.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(TextoJuego.dinero_ganado,": "),dinero_conseguido);
-		guitext_dinero_total.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(TextoJuego.dinero_total,": "),dinero_total);
-		guitext_posicion.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(TextoJuego.posicion,": "),VariablesGlobales.posicion_player_ultima_carrera);
-		guitext_titulo.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(TextoJuego.campeonato_del_mundo,": "),VariablesGlobales.circuito_mundial);
+		guitext_dinero_conseguido.text = TextoJuego.dinero_ganado + ": " + dinero_conseguido;
+		guitext_dinero_total.text = TextoJuego.dinero_total + ": " + dinero_total;
+		guitext_posicion.text = TextoJuego.posicion + ": " + VariablesGlobales.posicion_player_ultima_carrera;
+		guitext_titulo.text = TextoJuego.campeonato_del_mundo + ": " + VariablesGlobales.circuito_mundial;
 		
 		// Any position other than 1 to 3, including 0, shows the empty cup.
 		if(VariablesGlobales.posicion_player_ultima_carrera == 1)
@@ -187,21 +187,19 @@ public class EscenaResultGP : MonoBehaviour
 		
 		
 		guitext_boton_ver_clasificacion.text = TextoJuego.boton_clasificacion_mundial;
-		guitext_texto_experiencia_conseguida.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(TextoJuego.experiencia_ganada,": "),experiencia_conseguida.ToString());
-		guitext_texto_experiencia_total.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(TextoJuego.experiencia_total,": "),experiencia_total.ToString());
+		guitext_texto_experiencia_conseguida.text = TextoJuego.experiencia_ganada + ": " + experiencia_conseguida.ToString();
+		guitext_texto_experiencia_total.text = TextoJuego.experiencia_total + ": " + experiencia_total.ToString();
 	}
 	
 	public virtual void  CalcularPuntuacionTotal ()
 	{
-		string cadena = string.Empty;
 		// RECORREMOS LA MATRIZ QUE CONTIENE LAS PUNTUACIONES PARA CADA CIRCUITO
 		for(int i = 0; i < 12; i++)
 		{
 			for(int j = 0; j < 18; j++)
 			{
-				cadena = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("PUNTUACION_PLAYER_",i),"_CIRCUITO_"),j);
 				// Missing keys read as 0, so unplayed circuits add nothing to a total.
-				matriz_puntuaciones[i,j] = PlayerPrefs.GetInt(cadena);
+				matriz_puntuaciones[i,j] = PlayerPrefs.GetInt("PUNTUACION_PLAYER_" + i + "_CIRCUITO_" + j);
 				array_puntuaciones_totales[i] = array_puntuaciones_totales[i] + matriz_puntuaciones[i,j];
 			}
 		}
