@@ -38,9 +38,9 @@ public class CarSmoothFollow : MonoBehaviour
 		// Snaps the camera's yaw to the car at start so the first frames don't swing round.
 		target = GameObject.FindGameObjectWithTag("Player");
 		float angulo_vehiculo_y = target.transform.eulerAngles.y;
-		Vector3 posicion = transform.eulerAngles;
-		posicion.y = angulo_vehiculo_y;
-		transform.eulerAngles = posicion;
+		Vector3 angulos_camara = transform.eulerAngles;
+		angulos_camara.y = angulo_vehiculo_y;
+		transform.eulerAngles = angulos_camara;
 	}
 	
 	public virtual void  FixedUpdate ()

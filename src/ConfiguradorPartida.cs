@@ -118,26 +118,26 @@ public class ConfiguradorPartida : MonoBehaviour {
 		// Counts filled rival slots; it lags the grid index by one after the player's point is
 		// passed.
 		int array_puntos_instanciar_monoplazas_recortado = 0; // AHORA NO HAY 11 WAYPOINTPARA QUE NO SE INSTANCIEN EN EL MISMO SITIO CONTROLAREMOS POR ESTA VARIABLE
-		int num2 = 0; // VARIABLE AUXILIAR PARA RECORRER LOS PUNTOS DE SALIDA
-		while( num2 <= this.array_puntos_instanciar_monoplazas.Length-1){ // MIENTAS SEA MENOR O IGUAL A NUM2 INCREMENTARLA
+		int indice = 0; // VARIABLE AUXILIAR PARA RECORRER LOS PUNTOS DE SALIDA
+		while( indice <= this.array_puntos_instanciar_monoplazas.Length-1){ // MIENTAS SEA MENOR O IGUAL A INDICE INCREMENTARLA
 			// The decrement in the else branch is undone by the increment below, so the player's
 			// point is skipped without leaving a gap in the rival array.
-			if( num2 != this.indice_posicion_salida_player && array_puntos_instanciar_monoplazas_recortado <= this.array_formula_1_ia.Length) // PERO NO LO INICIALICE EN EL PUNTO DE SALIDA DONDE SE INICIALIZO EL JUGADOR Y RECORTE LA LIISTO FINAL DE COCHES IA HASTA 11
-				this.array_formula_1_ia[array_puntos_instanciar_monoplazas_recortado] = (GameObject)Instantiate((GameObject)Resources.Load("Coches_IA/Formula1_IA_0", typeof(GameObject)), this.array_puntos_instanciar_monoplazas[num2].transform.position, this.array_puntos_instanciar_monoplazas[num2].transform.rotation); // INSTANCIAMOS TODOS LOS COCHES IA
+			if( indice != this.indice_posicion_salida_player && array_puntos_instanciar_monoplazas_recortado <= this.array_formula_1_ia.Length) // PERO NO LO INICIALICE EN EL PUNTO DE SALIDA DONDE SE INICIALIZO EL JUGADOR Y RECORTE LA LIISTO FINAL DE COCHES IA HASTA 11
+				this.array_formula_1_ia[array_puntos_instanciar_monoplazas_recortado] = (GameObject)Instantiate((GameObject)Resources.Load("Coches_IA/Formula1_IA_0", typeof(GameObject)), this.array_puntos_instanciar_monoplazas[indice].transform.position, this.array_puntos_instanciar_monoplazas[indice].transform.rotation); // INSTANCIAMOS TODOS LOS COCHES IA
 			else
 				array_puntos_instanciar_monoplazas_recortado--;  // SI NO SE INCREMENTA ESTA VARIABLE CADA VEZ QUE CUMPLA LA CONDICION DE INSTANCIAR EL COCHE PLAYER, POR ESTA VARIABLE SABRA DONDE QUEDO EN EL ARRAY ANTES DE OMITIR ESE PUNTO
 			array_puntos_instanciar_monoplazas_recortado++;
-			num2++;
+			indice++;
 			
 		}
 		
-		num2 = 0; // VARIABLE AUXILIAR PARA CONSTRUIR EL NOMBRE DEL COCHE IA
-		while( num2 <= this.array_formula_1_ia.Length-1){ // ESTE ES UN ARRAY DE 11 ELEMENTOS, MIENTRAS ESTE NUM2 A O POR DEBAJO, SE PASARA
+		indice = 0; // VARIABLE AUXILIAR PARA CONSTRUIR EL NOMBRE DEL COCHE IA
+		while( indice <= this.array_formula_1_ia.Length-1){ // ESTE ES UN ARRAY DE 11 ELEMENTOS, MIENTRAS ESTE INDICE A O POR DEBAJO, SE PASARA
 			// Each tag from "Player_IA_0" to "Player_IA_10" must already be defined in the
 			// project's tag list, or setting it fails.
-			this.array_formula_1_ia[num2].gameObject.tag = "Player_IA_" + num2; // LE CAMBIAMOS EL TAG
-			this.array_formula_1_ia[num2].gameObject.name = "PlayerIA";
-			num2++;
+			this.array_formula_1_ia[indice].gameObject.tag = "Player_IA_" + indice; // LE CAMBIAMOS EL TAG
+			this.array_formula_1_ia[indice].gameObject.name = "PlayerIA";
+			indice++;
 		}
 		
 		// DAMOS OTROS AJUSTES DE CONFIGURACION DE PARAMETROS
@@ -157,17 +157,17 @@ public class ConfiguradorPartida : MonoBehaviour {
 	}
 	
 	public virtual void AjustarParametrosIA (){ // AJUSTAMOS PARAMETROS DE LOS CONTRINCANTES IA
-		int auxiliar_upate = 0; // VARIABLE AUXILIAR PARA PONER EN LA POSICION DEL ARRAY LOS MOTORES (MAS POTENTES AL PRINCIPIO)
+		int torque_ia = 0; // VARIABLE AUXILIAR PARA PONER EN LA POSICION DEL ARRAY LOS MOTORES (MAS POTENTES AL PRINCIPIO)
 		for(int j = 0; j <= this.array_formula_1_ia.Length-1; j++){
 			this.script_control_monoplaza_ia = (ControlMonoplazaIA)this.array_formula_1_ia[j].GetComponent("ControlMonoplazaIA");
 			// Example: with a maximum of 255, slot 0 gets 255, slot 1 gets 253 and slot 10 gets
 			// 235.
-			auxiliar_upate = this.engine_maximo_ia-(j*2); // EL MAYOR MOTOR AL PRIMERO Y CADA SIGUIENTE 2 PUNTOS MENOS
+			torque_ia = this.engine_maximo_ia-(j*2); // EL MAYOR MOTOR AL PRIMERO Y CADA SIGUIENTE 2 PUNTOS MENOS
 			// The floor of 175 stops low maxima from going lower; the rain penalty applied later
 			// can still take a rival below it.
-			if( auxiliar_upate < 175) // CONTROLAMOS QUE NO LE BAJEMOS A UN VALOR QUE HAGA AL COCHE PARECER TORTUGA
-				auxiliar_upate = 175;
-			this.script_control_monoplaza_ia.SetEngineTorque(auxiliar_upate);
+			if( torque_ia < 175) // CONTROLAMOS QUE NO LE BAJEMOS A UN VALOR QUE HAGA AL COCHE PARECER TORTUGA
+				torque_ia = 175;
+			this.script_control_monoplaza_ia.SetEngineTorque(torque_ia);
 		}
 	}
 	

@@ -28,7 +28,7 @@ public class GameLogic : MonoBehaviour {
 	private bool efectuar_paradas;
 	private bool crono_iniciado;
 
-	private int i = 1;
+	private int punto_control_siguiente = 1;
 	private int lap = 1;
 
 	private GameObject player;
@@ -96,75 +96,75 @@ public class GameLogic : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Position is recomputed only at the moment the player reaches checkpoint i, counting every
-	/// rival whose counter is already at or past i. For example, with 3 rivals at or past i the
-	/// player is fourth.
+	/// Position is recomputed only at the moment the player reaches checkpoint
+	/// punto_control_siguiente, counting every rival whose counter is already at or past it. For
+	/// example, with 3 rivals at or past it the player is fourth.
 	/// </summary>
 	public virtual void Update()
 	{
-		if(array_variables_contador[0] == i && !final_carrera)
+		if(array_variables_contador[0] == punto_control_siguiente && !final_carrera)
 		{
 			posicion_carrera_player = 1;
 
-			if(array_variables_contador[1] >= i)
+			if(array_variables_contador[1] >= punto_control_siguiente)
 			{
 				posicion_carrera_player++;
 			}
-			if(array_variables_contador[2] >= i)
+			if(array_variables_contador[2] >= punto_control_siguiente)
 			{
 				posicion_carrera_player++;
 			}
-			if(array_variables_contador[3] >= i)
+			if(array_variables_contador[3] >= punto_control_siguiente)
 			{
 				posicion_carrera_player++;
 			}
-			if(array_variables_contador[4] >= i)
+			if(array_variables_contador[4] >= punto_control_siguiente)
 			{
 				posicion_carrera_player++;
 			}
-			if(array_variables_contador[5] >= i)
+			if(array_variables_contador[5] >= punto_control_siguiente)
 			{
 				posicion_carrera_player++;
 			}
-			if(array_variables_contador[6] >= i)
+			if(array_variables_contador[6] >= punto_control_siguiente)
 			{
 				posicion_carrera_player++;
 			}
-			if(array_variables_contador[7] >= i)
+			if(array_variables_contador[7] >= punto_control_siguiente)
 			{
 				posicion_carrera_player++;
 			}
-			if(array_variables_contador[8] >= i)
+			if(array_variables_contador[8] >= punto_control_siguiente)
 			{
 				posicion_carrera_player++;
 			}
-			if(array_variables_contador[9] >= i)
+			if(array_variables_contador[9] >= punto_control_siguiente)
 			{
 				posicion_carrera_player++;
 			}
-			if(array_variables_contador[10] >= i)
+			if(array_variables_contador[10] >= punto_control_siguiente)
 			{
 				posicion_carrera_player++;
 			}
-			if(array_variables_contador[11] >= i)
+			if(array_variables_contador[11] >= punto_control_siguiente)
 			{
 				posicion_carrera_player++;
 			}
 
 			// A lap is 10 checkpoints, so with 3 laps the last-lap message fires at checkpoint 21
 			// and the finish message at checkpoint 31.
-			if(i == 10 * (numero_vueltas_carrera - 1) + 1)
+			if(punto_control_siguiente == 10 * (numero_vueltas_carrera - 1) + 1)
 			{
 				script_informacion_gui_carrera.MostrarNuevoMensaje(TextoJuego.ultima_vuelta, 2);
 			} 
-			else if(i == 10 * numero_vueltas_carrera + 1)
+			else if(punto_control_siguiente == 10 * numero_vueltas_carrera + 1)
 			{
 				script_informacion_gui_carrera.MostrarNuevoMensaje(TextoJuego.final_carrera, 2);
 			}
 
 			// lap becomes numero_vueltas_carrera + 1 after the final checkpoint, which is the
 			// condition GestionarFinalCarrera waits for.
-			if(i == 10 * lap + 1)
+			if(punto_control_siguiente == 10 * lap + 1)
 			{
 				lap++;
 
@@ -201,7 +201,7 @@ public class GameLogic : MonoBehaviour {
 
 			// Advances the checkpoint the player must hit next, so each checkpoint is handled
 			// once.
-			i++;
+			punto_control_siguiente++;
 		}
 	
 		// Started every frame until final_carrera is set; only the call that sees the end
@@ -366,8 +366,6 @@ public class GameLogic : MonoBehaviour {
 	/// </summary>
 	public virtual void EstablecerPuntuaciones()
 	{
-		bool verdadero = true;
-
 		for(int i = 0; i < 12; i++)
 		{
 			if(array_posiciones_finales_players[i] == 1)
@@ -408,13 +406,13 @@ public class GameLogic : MonoBehaviour {
 			}
 			else
 			{
-				PlayerPrefs.SetInt("PUNTUACION_PLAYER_" + i + "_CIRCUITO_" + PlayerPrefs.GetInt("CircuitoSiguienteMundial"), i - i);
+				PlayerPrefs.SetInt("PUNTUACION_PLAYER_" + i + "_CIRCUITO_" + PlayerPrefs.GetInt("CircuitoSiguienteMundial"), 0);
 			}
 
 			// The player's score is forced to 0 when disqualified or after abandoning.
 			if(i == 0)
 			{
-				if(VariablesGlobales.descalificado == verdadero || VariablesGlobales.abandonar_carrera == verdadero)
+				if(VariablesGlobales.descalificado || VariablesGlobales.abandonar_carrera)
 				{
 					PlayerPrefs.SetInt("PUNTUACION_PLAYER_0_CIRCUITO_" + PlayerPrefs.GetInt("CircuitoSiguienteMundial"), 0);
 				}

@@ -21,11 +21,11 @@ public class GestionarSalida : MonoBehaviour
 	private float tiempo_semaforo_5 = 0.0f;
 	private float tiempo_salida = 0.0f;
 
-	private bool semaforo_1_desactivado = false;
-	private bool semaforo_2_desactivado = false;
-	private bool semaforo_3_desactivado = false;
-	private bool semaforo_4_desactivado = false;
-	private bool semaforo_5_desactivado = false;
+	private bool semaforo_1_encendido = false;
+	private bool semaforo_2_encendido = false;
+	private bool semaforo_3_encendido = false;
+	private bool semaforo_4_encendido = false;
+	private bool semaforo_5_encendido = false;
 	private bool salida_permitida = false;
 
 	/// <summary>
@@ -52,55 +52,53 @@ public class GestionarSalida : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool verdadero_temporal = true;
-
 		if(!salida_permitida)
 		{
 			if(tiempo_semaforo_1 < Time.time)
 			{
 				// The flag makes each light switch on once rather than every frame.
-				if(!semaforo_1_desactivado)
+				if(!semaforo_1_encendido)
 				{
 					semaforo_1.gameObject.SetActive(true);
-					semaforo_1_desactivado = true;
+					semaforo_1_encendido = true;
 				}
 			}
 			if(tiempo_semaforo_2 < Time.time)
 			{
-				if(!semaforo_2_desactivado)
+				if(!semaforo_2_encendido)
 				{
 					semaforo_2.gameObject.SetActive(true);
-					semaforo_2_desactivado = true;
+					semaforo_2_encendido = true;
 				}
 			}
 			if(tiempo_semaforo_3 < Time.time)
 			{
-				if(!semaforo_3_desactivado)
+				if(!semaforo_3_encendido)
 				{
 					semaforo_3.gameObject.SetActive(true);
-					semaforo_3_desactivado = true;
+					semaforo_3_encendido = true;
 				}
 			}
 			if(tiempo_semaforo_4 < Time.time)
 			{
-				if(!semaforo_4_desactivado)
+				if(!semaforo_4_encendido)
 				{
-					semaforo_4.gameObject.gameObject.SetActive(true);
-					semaforo_4_desactivado = true;
+					semaforo_4.gameObject.SetActive(true);
+					semaforo_4_encendido = true;
 				}
 			}
 			if(tiempo_semaforo_5 < Time.time)
 			{
-				if(!semaforo_5_desactivado)
+				if(!semaforo_5_encendido)
 				{
 					semaforo_5.gameObject.SetActive(true);
-					semaforo_5_desactivado = true;
+					semaforo_5_encendido = true;
 				}
 			}
 			if(tiempo_salida < Time.time)
 			{
 				// The start is only allowed once light 5 has been lit, keeping the sequence order.
-				if(semaforo_5_desactivado == verdadero_temporal)
+				if(semaforo_5_encendido)
 				{
 					salida_permitida = true;
 					DesactivarSemaforos();

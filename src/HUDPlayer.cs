@@ -29,10 +29,9 @@ public class HUDPlayer : MonoBehaviour {
 			// overwrites only the local height.
 			transform.position = player.transform.TransformPoint(0, 0, distancia_vista_camara_cabina);
 
-			float y = altura_vista_camara_cabina;
-			var _localPosition = transform.localPosition;
-			_localPosition.y = y;
-			transform.localPosition = _localPosition;
+			var posicion_local = transform.localPosition;
+			posicion_local.y = altura_vista_camara_cabina;
+			transform.localPosition = posicion_local;
 			
 			// Each frame, turns a fraction (speed times frame time) of the way toward the car's
 			// rotation, for example 5 times 0.02 gives 0.1. Pitch and roll are then zeroed, so the
@@ -45,10 +44,9 @@ public class HUDPlayer : MonoBehaviour {
 		else{
 			transform.position = player.transform.TransformPoint(0, 0, distancia_vista_camara_exterior);
 			
-			float z = altura_vista_camara_exterior;
-			var _localPosition = transform.localPosition;
-			_localPosition.y = z;
-			transform.localPosition = _localPosition;
+			var posicion_local = transform.localPosition;
+			posicion_local.y = altura_vista_camara_exterior;
+			transform.localPosition = posicion_local;
 
 			transform.rotation = Quaternion.Slerp (transform.rotation, player.transform.rotation, velocidad_rotacion_exterior * Time.deltaTime);
 	    	transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);

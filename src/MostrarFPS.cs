@@ -11,7 +11,7 @@ public class MostrarFPS : MonoBehaviour
 	private float accum   = 0; // FPS accumulated over the interval
 	private int frames  = 0; // Frames drawn over the interval
 	private float timeleft; // Left time for current interval
-	private string Frames;
+	private string texto_fps;
 
 	private float Ancho_Pantalla;
 	private float Ancho_GUI_FRAMES;
@@ -46,7 +46,7 @@ public class MostrarFPS : MonoBehaviour
 		{
 			timeleft = updateInterval;
 			// Example: 30 frames whose rates add up to 1800 give "60.00".
-			Frames = "" + (accum/frames).ToString("f2");
+			texto_fps = (accum/frames).ToString("f2");
 			accum = 0.0f;
 			frames = 0;
 		}
@@ -70,7 +70,7 @@ public class MostrarFPS : MonoBehaviour
 		GUI.skin = MiSkin;
 		GUI.skin.label.normal.textColor = Color.black;
 		GUI.skin.label.fontSize = Screen.width/40;
-		GUI.Label(new Rect(Posicion_X_FRAMES,Posicion_Y_FRAMES,Ancho_GUI_FRAMES,Alto_GUI_FRAMES),"FPS : " + Frames);
+		GUI.Label(new Rect(Posicion_X_FRAMES,Posicion_Y_FRAMES,Ancho_GUI_FRAMES,Alto_GUI_FRAMES),"FPS : " + texto_fps);
 
 	}
 }

@@ -104,22 +104,13 @@ public class VariablesGlobales : MonoBehaviour
 			0);
 		PlayerPrefs.SetInt("BotonContinuarMundialActivado",
 			0);
-		// Rebuilt on every inner iteration; the initial null is never read.
-		string text
-			=
-			null;
 		// Covers player indices 0 to 11 and circuit indices 0 to 17, which is 216 keys; for
-		// example index 3 and index2 7 give "PUNTUACION_PLAYER_3_CIRCUITO_7".
-		for (int index = 0; index < 12; index++)
+		// example player 3 and circuit 7 give "PUNTUACION_PLAYER_3_CIRCUITO_7".
+		for (int i = 0; i < 12; i++)
 		{
-			for (int index2 = 0; index2 < 18; index2++)
+			for (int j = 0; j < 18; j++)
 			{
-				text
-					=
-					"PUNTUACION_PLAYER_" + index
-					+
-					"_CIRCUITO_" + index2;
-				PlayerPrefs.SetInt(text,
+				PlayerPrefs.SetInt("PUNTUACION_PLAYER_" + i + "_CIRCUITO_" + j,
 					0);
 			}
 		}

@@ -70,10 +70,9 @@ public class ap : MonoBehaviour
 	/// so 3725 s prints as 62:05:00.
 	/// </summary>
 	public virtual string  FormatearTiempo (float t){
-		float t_horas = t;
-		int t_mins = (int)(t_horas / 60);
-		int t_secs = (int)(t_horas % 60);
-		int t_ms = (int)((t_horas * 100) % 100);
-		return String.Format("{0:00}:{1:00}:{2:00}",t_mins,t_secs,t_ms);
+		int t_mins = (int)(t / 60);
+		int t_secs = (int)(t % 60);
+		int t_centesimas = (int)((t * 100) % 100);
+		return String.Format("{0:00}:{1:00}:{2:00}",t_mins,t_secs,t_centesimas);
 	}
 }
