@@ -53,9 +53,6 @@ public class BarraMenu : MonoBehaviour {
 	
 	// Captura el toque del jugador
 	public virtual void Update () {
-		// Always true, so the checks below just test each flag.
-		bool foo = true;
-		
 		for (int i = 0; i < Input.touchCount; i++) {
 			// Only touches in their first frame are tested; buttons are checked in order and the
 			// first hit wins.
@@ -64,47 +61,42 @@ public class BarraMenu : MonoBehaviour {
 			
 				if(this.boton_logros.HitTest(input_position)){
 					// Alpha 0.3 dims the button as press feedback; it is not restored here.
-					var a = 0.3f;
 					var c = boton_logros.color;
-					c.a = a;
+					c.a = 0.3f;
 					boton_logros.color = c;
 					
 					boton_logros_pulsado = true;
 				}
 				
 				else if(this.boton_options.HitTest(input_position)){
-					var a_ = 0.3f;
 					var c_ = boton_options.color;
 
-					c_.a = a_;
+					c_.a = 0.3f;
 					boton_options.color = c_;
 					
 					boton_options_pulsado = true;
 				}
 				
 				else if(this.boton_establecer_nombre.HitTest(input_position)){
-					var a_e = 0.3f;
 					var c_e = boton_establecer_nombre.color;
 					
-					c_e.a = a_e;
+					c_e.a = 0.3f;
 					boton_establecer_nombre.color = c_e;
 					
 					boton_establecer_nombre_pulsado = true;
 				}
 				
 				else if(this.boton_menu_principal.HitTest(input_position) && boton_menu_principal.gameObject.activeSelf){
-					var a_m = 0.3f;
 					var c_m = boton_menu_principal.color;
-					c_m.a = a_m;
+					c_m.a = 0.3f;
 					boton_menu_principal.color = c_m;
 					
 					boton_menu_principal_pulsado = true;				
 				}
 				
 				else if(this.boton_atras.HitTest(input_position) && boton_atras.gameObject.activeSelf){
-					var a_a = 0.3f;
 					var c_a = boton_atras.color;
-					c_a.a = a_a;
+					c_a.a = 0.3f;
 					boton_atras.color = c_a;
 					
 					boton_atras_pulsado = true;
@@ -117,19 +109,19 @@ public class BarraMenu : MonoBehaviour {
 		// CargarEscena again on each such frame, and the cargando_escena guard makes the repeats
 		// do nothing.
 		if(Input.touchCount == 0){
-			if(boton_logros_pulsado == foo)
+			if(boton_logros_pulsado)
 				StartCoroutine(CargarEscena("ESCENA_LOGROS_Y_ESTADISTICAS"));
 				
-			else if(boton_options_pulsado == foo)
+			else if(boton_options_pulsado)
 				StartCoroutine(CargarEscena("MENU_OPTIONS"));
 			
-			else if(boton_establecer_nombre_pulsado == foo)
+			else if(boton_establecer_nombre_pulsado)
 				StartCoroutine(CargarEscena("ESCENA_INTRODUCIR_NOMBRE_SESION"));
 			
-			else if(boton_menu_principal_pulsado == foo)
+			else if(boton_menu_principal_pulsado)
 				AccionesBotonMenuPrincipal();
 			
-			else if(boton_atras_pulsado == foo){
+			else if(boton_atras_pulsado){
 				AccionesBotonAtras();
 			}
 				

@@ -29,9 +29,6 @@ public class CambioCamara : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update (){ 
-		// Always true, so the comparison below only checks whether any touch hit the button this
-		// frame.
-		var toque_cambio_camara = true; // VARIABLE PARA COMPARAR SI EL BOTON DE CAMBIO DE CAMARA HA SIDO PULSADO
 		for( int i=0;i<Input.touchCount;i++) { // BUCLE PARA DETECTAR TODOS LOS TOQUES EN LA PAANTALLA DEL DISPOSITIVO
 			if( Input.GetTouch(i).phase == TouchPhase.Began) { // SI SE SALE DEL BUCLE SE HA TOCADO LA PANTALLA CON UN DEDO
 				// Only touches in their first frame count, so holding a finger on the button
@@ -42,7 +39,7 @@ public class CambioCamara : MonoBehaviour {
 		}
 		// The flag is cleared before switching, so several touches on the button in one frame
 		// still advance only one view.
-		if( this.boton_cambio_camara_pulsado == toque_cambio_camara){ // EL BOTON DE CAMBIO DE CAMARA ES PULSADO
+		if( this.boton_cambio_camara_pulsado){ // EL BOTON DE CAMBIO DE CAMARA ES PULSADO
 			this.boton_cambio_camara_pulsado = false; // VOLVEMOS A PONER ESTA VARIABLE EN FALSE
 			this.CambiarSiguienteVistaCamara(); // CAMBIAMOS EL SIGUIENTE ESTADO DE LA CAMARA
 		}

@@ -218,17 +218,17 @@ public class Controles : MonoBehaviour {
 				// The two halves together cover the whole screen, left half from x 0 and right
 				// half from width/2.
 				inset.width = (int)(Screen.width/2f);
-				inset.height = (int)(Screen.height);
+				inset.height = Screen.height;
 				
 				inset.x = (int)(Screen.width/2f);
-				inset.y = (int) 0;
+				inset.y = 0;
 				boton_mitad_derecha.guiTexture.pixelInset = inset;
 				
 				boton_mitad_izquierda.transform.position = Vector3.zero;
 				boton_mitad_izquierda.transform.localScale = Vector3.zero;
 				inset = boton_mitad_izquierda.guiTexture.pixelInset;
 				inset.width = (int)(Screen.width/2f);
-				inset.height = (int)(Screen.height);
+				inset.height = Screen.height;
 				
 				inset.x = 0;
 				inset.y = 0;

@@ -64,17 +64,15 @@ public class CreadorMuros : MonoBehaviour
 
 
 			// Ajustamos la escala del muro-->
-			float magnitud_distancia_puntos = vector_distancia_puntos.magnitude;		
 			// The wall spans the whole segment only if the prefab is one unit deep along its local
 			// z.
 			Vector3 escala = muro.transform.localScale;
-			escala.z = magnitud_distancia_puntos;
+			escala.z = vector_distancia_puntos.magnitude;
 			muro.transform.localScale = escala;
 			
 			// Height is fixed at 3 whatever the prefab's own y scale is.
-			float var_escala_new_y = 3;
 			escala = muro.transform.localScale;
-			escala.y = var_escala_new_y;
+			escala.y = 3;
 			muro.transform.localScale = escala;
 			
 			// Example: a 250-unit segment gets the 200 sign, 100 units the 70 sign, 50 units the

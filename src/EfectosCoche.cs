@@ -120,7 +120,6 @@ public class EfectosCoche : MonoBehaviour
 	}
 	public void EfectosSuperficies(){
 		//Determining which surface is in contact with the wheels
-		bool estado_sonido_gravilla=true;
 		
 		// Both front hits are read below, so both front wheels must be on the ground.
 		if(rueda_delantera_derecha.GetGroundHit(out ground_hit_rueda_delantera_derecha)
@@ -146,9 +145,8 @@ public class EfectosCoche : MonoBehaviour
 			activar_estela_humo=false;
 			}
 			
-			// estado_sonido_gravilla is always true, so this passes 1 while spinning out and 0
-			// otherwise.
-			if(haciendo_trompo==estado_sonido_gravilla)
+			// This passes 1 while spinning out and 0 otherwise.
+			if(haciendo_trompo)
 			script_parametros_coche.EstablecerParametrosWheelColliders(superficie, 1);
 			else
 			script_parametros_coche.EstablecerParametrosWheelColliders(superficie, 0);
@@ -168,9 +166,7 @@ public class EfectosCoche : MonoBehaviour
 		}
 	}
 	public void EfectosParticulasDerrape(){
-		bool estado_sonido_gravilla=true;
-		
-		if(haciendo_trompo == estado_sonido_gravilla){
+		if(haciendo_trompo){
 			objeto_particulas_derrape_tierra_0.SetActive(true);
 			objeto_particulas_derrape_tierra_1.SetActive(true);
 		}

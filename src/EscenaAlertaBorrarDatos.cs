@@ -35,8 +35,6 @@ public class EscenaAlertaBorrarDatos : MonoBehaviour
 	
 	public virtual void  Update (){
 		
-		bool var_true = true;
-		
 		for (int i=0; i < Input.touchCount; ++i) {
 			if ( Input.GetTouch(i).phase == TouchPhase.Began) {
 
@@ -51,13 +49,13 @@ public class EscenaAlertaBorrarDatos : MonoBehaviour
 		// flags are never cleared, so this branch runs every frame afterwards.
 		if (Input.touchCount == 0)
 		{
-			if (boton_yes_pulsado == var_true)
+			if (boton_yes_pulsado)
 			{
 				VariablesGlobales.ReiniciarCampeonato(); // Restaurar Campeonato
 				VariablesGlobales.modo_juego = "WORLD_CHAMPIONSHIP";
 				StartCoroutine(CargarEscena("ESCENA_CONFIGURACION_MONOPLAZA"));
 			}
-			else if (boton_not_pulsado == var_true)
+			else if (boton_not_pulsado)
 			{
 				StartCoroutine(CargarEscena("MENU_PRINCIPAL"));
 			}

@@ -136,11 +136,9 @@ public class EscenaConfiguracionMonoplaza : MonoBehaviour{
 	/// </summary>
 	public void Update()
 	{
-		int i=0;
-		
 		// Only the first matching button in this else-if chain is marked for each new touch.
 		// Several touches in one frame can still mark different buttons.
-		for(i=0;i<Input.touchCount;i++)
+		for(int i=0;i<Input.touchCount;i++)
 		{
 			if(Input.GetTouch(i).phase==TouchPhase.Began)
 			{

@@ -125,9 +125,8 @@ public class EscenaConfiguracionParrilla : MonoBehaviour
 		// the other menu screens.
 		if(Input.touchCount==0 && boton_guardar_configuracion_pulsado==true)
 		{
-			float o=0.7f; 
 			Color color_boton=boton_guardar_configuracion.color;
-			color_boton.a=o;
+			color_boton.a=0.7f;
 			boton_guardar_configuracion.color=color_boton;
 			boton_guardar_configuracion_pulsado=false;
 			

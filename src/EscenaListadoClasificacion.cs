@@ -42,14 +42,12 @@ public class EscenaListadoClasificacion : MonoBehaviour {
 		matriz_puntuaciones = new int[ 12, 18 ];
 		// Row i is a driver, in the same order as array_pilotos, and column ii is a race, in the
 		// same order as the header labels.
-		string texto = string.Empty;
 		
 		for( int i = 0; i < 12; i++ ) {
 			for( int ii = 0; ii < 18; ii++ ) {
-				texto = "PUNTUACION_PLAYER_" + i + "_CIRCUITO_" + ii;
 				// Keys that were never written read as 0, so a fresh championship shows a table of
 				// zeros.
-				matriz_puntuaciones[ i, ii ] = PlayerPrefs.GetInt( texto );
+				matriz_puntuaciones[ i, ii ] = PlayerPrefs.GetInt( "PUNTUACION_PLAYER_" + i + "_CIRCUITO_" + ii );
 			}
 		}
 		
@@ -212,22 +210,19 @@ public class EscenaListadoClasificacion : MonoBehaviour {
 	
 	void AjustarGUI() {
 		
-		float alpha;
 		Color color;
 		
 		// Desactivar botón continuar campeonato mundial si no aplica o activarlo
 		if( PlayerPrefs.GetInt( "BotonContinuarMundialActivado", 0 ) == 1 ) {
 			
-			alpha = 1;
 			color = guitext_boton_continuar_mundial.color;
-			color.a = alpha;
+			color.a = 1;
 			guitext_boton_continuar_mundial.color = color;
 			
 		} else {
 			
-			alpha = 0.3f;
 			color = guitext_boton_continuar_mundial.color;
-			color.a = alpha;
+			color.a = 0.3f;
 			guitext_boton_continuar_mundial.color = color;
 			
 			( ( IluminacionPeriodicaGUIText )guitext_boton_continuar_mundial.GetComponent( typeof( IluminacionPeriodicaGUIText ) ) ).enabled = false;

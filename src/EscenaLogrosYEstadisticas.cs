@@ -94,10 +94,10 @@ public class EscenaLogrosYEstadisticas : MonoBehaviour {
 			
 			// Media puntos carrera
 			media_puntos_totales = ( float )PlayerPrefs.GetInt( "PuntosTotalesGlobales" ) / PlayerPrefs.GetInt( "CarrerasDisputadas" );
-			guitext_datos_media_puntos_carrera.text = System.Math.Round( ( double )media_puntos_totales, 2 ).ToString();
+			guitext_datos_media_puntos_carrera.text = System.Math.Round( media_puntos_totales, 2 ).ToString();
 			
 			// Categoria piloto
-			guitext_datos_categoria_piloto.text = System.Math.Round( ( double )( media_puntos_totales / 2.5f ), 2 ).ToString() + "/10";
+			guitext_datos_categoria_piloto.text = System.Math.Round( media_puntos_totales / 2.5f, 2 ).ToString() + "/10";
 			
 		} else {
 			// With no races run, the average shows "0" and the category shows "---".

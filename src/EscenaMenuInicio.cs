@@ -102,31 +102,27 @@ public class EscenaMenuInicio : MonoBehaviour {
 	
 	void AjustesGUI() {
 		
-		float alpha;
 		Color color;
 		
 		// Desactivar botón continuar campeonato mundial si no aplica o activarlo
 		if( PlayerPrefs.GetInt( "Estado_Mundial", 0 ) == 0 ) {
 			
-			alpha = 0.3f;
 			color = guitext_boton_continuar_mundial.color;
-			color.a = alpha;
+			color.a = 0.3f;
 			guitext_boton_continuar_mundial.color = color;
 			
 			( ( IluminacionPeriodicaGUIText )guitext_boton_continuar_mundial.gameObject.GetComponent( typeof( IluminacionPeriodicaGUIText ) ) ).enabled = false;
 			
 		} else if( PlayerPrefs.GetInt( "Estado_Mundial", 0 ) == 1 && PlayerPrefs.GetInt( "BotonContinuarMundialActivado", 0 ) == 1 ) {
 			
-			alpha = 1;
 			color = guitext_boton_continuar_mundial.color;
-			color.a = alpha;
+			color.a = 1;
 			guitext_boton_continuar_mundial.color = color;
 			
 		} else if( PlayerPrefs.GetInt( "Estado_Mundial", 0 ) == 2 ) {
 			
-			alpha = 0.3f;
 			color = guitext_boton_continuar_mundial.color;
-			color.a = alpha;
+			color.a = 0.3f;
 			guitext_boton_continuar_mundial.color = color;
 			
 			( ( IluminacionPeriodicaGUIText )guitext_boton_continuar_mundial.gameObject.GetComponent( typeof( IluminacionPeriodicaGUIText ) ) ).enabled = false;

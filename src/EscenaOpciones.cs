@@ -31,8 +31,6 @@ public class EscenaOpciones : MonoBehaviour {
 
 	void Update ()
 	{
-		bool is_touched = true;
-
 		for(int i = 0; i < Input.touchCount; i++)
 		{
 			Touch touch = Input.GetTouch(i);
@@ -71,22 +69,22 @@ public class EscenaOpciones : MonoBehaviour {
 		if(Input.touchCount == 0)		
 		{
 			
-			if(boton_control_settings_pulsado == is_touched)
+			if(boton_control_settings_pulsado)
 			{
 				StartCoroutine (CargarEscena ("MENU_OPTIONS_CONTROL_SETTINGS"));
 			}
 			else
-			if(boton_options_racing_pulsado == is_touched)
+			if(boton_options_racing_pulsado)
 			{
 				StartCoroutine (CargarEscena ("MENU_OPTIONS_RACING"));
 			}
 			else
-			if(boton_reglajes_caja_cambios_pulsado == is_touched)
+			if(boton_reglajes_caja_cambios_pulsado)
 			{
 				StartCoroutine (CargarEscena ("ESCENA_REGLAJES_CAJA_CAMBIOS"));
 			}
 			else
-			if(boton_configuracion_parrilla_pulsado == is_touched)
+			if(boton_configuracion_parrilla_pulsado)
 			{
 				StartCoroutine (CargarEscena ("ESCENA_CONFIGURACION_PARRILLA"));
 			}

@@ -68,8 +68,6 @@ public class EscenaOpcionesCarrera : MonoBehaviour {
 
 	void Update ()
 	{
-		bool is_touched = true;
-
 		for(int i = 0; i < Input.touchCount; i++)
 		{
 			Touch touch = Input.GetTouch(i);
@@ -128,7 +126,7 @@ public class EscenaOpcionesCarrera : MonoBehaviour {
 		if(Input.touchCount == 0)		
 		{
 			
-			if(boton_1_vuelta_pulsado == is_touched)
+			if(boton_1_vuelta_pulsado)
 			{
 				// Selections play the click directly, while saving plays it through CargarEscena
 				// before the scene change.
@@ -141,7 +139,7 @@ public class EscenaOpcionesCarrera : MonoBehaviour {
 				MostrarSimboloBotonesActivos ();
 			}
 			else
-			if(boton_3_vuelta_pulsado == is_touched)
+			if(boton_3_vuelta_pulsado)
 			{
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 
@@ -152,7 +150,7 @@ public class EscenaOpcionesCarrera : MonoBehaviour {
 				MostrarSimboloBotonesActivos ();
 			}
 			else
-			if(boton_5_vuelta_pulsado == is_touched)
+			if(boton_5_vuelta_pulsado)
 			{
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 
@@ -163,7 +161,7 @@ public class EscenaOpcionesCarrera : MonoBehaviour {
 				MostrarSimboloBotonesActivos ();
 			}
 			else
-			if(boton_10_vuelta_pulsado == is_touched)
+			if(boton_10_vuelta_pulsado)
 			{
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 				
@@ -174,7 +172,7 @@ public class EscenaOpcionesCarrera : MonoBehaviour {
 				MostrarSimboloBotonesActivos ();
 			}
 			else
-			if(boton_dificultad_easy_pulsado == is_touched)
+			if(boton_dificultad_easy_pulsado)
 			{
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 				
@@ -185,7 +183,7 @@ public class EscenaOpcionesCarrera : MonoBehaviour {
 				MostrarSimboloBotonesActivos ();
 			}
 			else
-			if(boton_dificultad_medium_pulsado == is_touched)
+			if(boton_dificultad_medium_pulsado)
 			{
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 				
@@ -196,7 +194,7 @@ public class EscenaOpcionesCarrera : MonoBehaviour {
 				MostrarSimboloBotonesActivos ();
 			}
 			else
-			if(boton_dificultad_hard_pulsado == is_touched)
+			if(boton_dificultad_hard_pulsado)
 			{
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 				
@@ -207,7 +205,7 @@ public class EscenaOpcionesCarrera : MonoBehaviour {
 				MostrarSimboloBotonesActivos ();
 			}
 			else
-			if(boton_guardar_configuracion_pulsado == is_touched)
+			if(boton_guardar_configuracion_pulsado)
 			{
 				// Cleared before loading so the save branch runs only once; CargarEscena still
 				// guards the load itself.

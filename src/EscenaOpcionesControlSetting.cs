@@ -53,8 +53,6 @@ public class EscenaOpcionesControlSetting : MonoBehaviour {
 
 	void Update ()
 	{
-		bool is_touched = true;
-
 		for(int i = 0; i < Input.touchCount; i++)
 		{
 			Touch touch = Input.GetTouch(i);
@@ -97,7 +95,7 @@ public class EscenaOpcionesControlSetting : MonoBehaviour {
 		if(Input.touchCount == 0)		
 		{
 			
-			if(boton_control_botones_0_pulsado == is_touched)
+			if(boton_control_botones_0_pulsado)
 			{
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 
@@ -109,7 +107,7 @@ public class EscenaOpcionesControlSetting : MonoBehaviour {
 				MostrarSimboloBotonesActivos();
 			}
 			else
-			if(boton_control_botones_1_pulsado == is_touched)
+			if(boton_control_botones_1_pulsado)
 			{
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 
@@ -121,7 +119,7 @@ public class EscenaOpcionesControlSetting : MonoBehaviour {
 				MostrarSimboloBotonesActivos();
 			}
 			else
-			if(boton_control_volante_joystick_pulsado == is_touched)
+			if(boton_control_volante_joystick_pulsado)
 			{
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 
@@ -133,7 +131,7 @@ public class EscenaOpcionesControlSetting : MonoBehaviour {
 				MostrarSimboloBotonesActivos();
 			}
 			else
-			if(boton_control_acelerometro_pulsado == is_touched)
+			if(boton_control_acelerometro_pulsado)
 			{
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 
@@ -145,7 +143,7 @@ public class EscenaOpcionesControlSetting : MonoBehaviour {
 				MostrarSimboloBotonesActivos();
 			}
 			else
-			if(boton_guardar_configuracion_pulsado == is_touched)
+			if(boton_guardar_configuracion_pulsado)
 			{
 				// Cleared before loading so saving happens once; CargarEscena blocks any second
 				// load.

@@ -38,18 +38,16 @@ public class EscenaSeleccionClimaCarrera : MonoBehaviour
 				{
 					// Dims the touched button to half alpha as press feedback, down from the 0.7
 					// set in AjustesGUI.
-					float color_alpha = 0.5f;
 					Color auxiliar = boton_clima_seco.color;
-					auxiliar.a = color_alpha;
+					auxiliar.a = 0.5f;
 					boton_clima_seco.color = auxiliar;
 					
 					boton_clima_seco_pulsado = true;
 				}
 				else if(boton_clima_lluvia.HitTest(input_position))
 				{
-					float color_alpha = 0.5f;
 					Color auxiliar = boton_clima_lluvia.color;
-					auxiliar.a = color_alpha;
+					auxiliar.a = 0.5f;
 					boton_clima_lluvia.color = auxiliar;
 					
 					boton_clima_lluvia_pulsado = true;
@@ -85,14 +83,12 @@ public class EscenaSeleccionClimaCarrera : MonoBehaviour
 	public virtual void  AjustesGUI ()
 	{
 		// Both buttons start at 0.7 alpha so the 0.5 pressed state is visibly different.
-		float color_alpha = 0.7f;
 		Color auxiliar = boton_clima_seco.color;
-		auxiliar.a = color_alpha;
+		auxiliar.a = 0.7f;
 		boton_clima_seco.color = auxiliar;
 		
-		color_alpha = 0.7f;
 		Color auxiliar_2 = boton_clima_lluvia.color;
-		auxiliar_2.a = color_alpha;
+		auxiliar_2.a = 0.7f;
 		boton_clima_lluvia.color = auxiliar_2;
 		
 		titulo.text = TextoJuego.seleccionar_clima;

@@ -190,9 +190,8 @@ public class GUICarrera : MonoBehaviour {
 			duracion_mensaje = duracion;
 			guitext_mensaje.text = msj;
 			
-			var alpha = 0;
 			var c = guitext_mensaje.color;
-			c.a = alpha;
+			c.a = 0;
 			guitext_mensaje.color = c;
 			
 			aumentar_alpha = true;

@@ -34,7 +34,7 @@ public class IndicadorTrasero : MonoBehaviour
 	public virtual void Start()
 	{
 		script_cambio_camara = (CambioCamara)GameObject.Find("GameLogic").GetComponent(typeof(CambioCamara));
-		separacion_gui = (float)Screen.width * 0.04f;
+		separacion_gui = Screen.width * 0.04f;
 		player = GameObject.FindGameObjectWithTag("Player");
 		// One slot per AI tag 0 to 10; every tag must exist, since Update reads each slot's
 		// transform.
@@ -93,10 +93,10 @@ public class IndicadorTrasero : MonoBehaviour
 		pixelInset = guitexture_flecha.guiTexture.pixelInset;
 		// Screen x is mirrored because the rival lies behind, then clamped to keep the arrow on
 		// screen.
-		pixelInset.x = (float)Screen.width - guitexture_flecha.guiTexture.pixelInset.x;
+		pixelInset.x = Screen.width - guitexture_flecha.guiTexture.pixelInset.x;
 		guitexture_flecha.guiTexture.pixelInset = pixelInset;
 		pixelInset = guitexture_flecha.guiTexture.pixelInset;
-		pixelInset.x = Mathf.Clamp(guitexture_flecha.guiTexture.pixelInset.x, 0f, (float)Screen.width - 3f * guitexture_flecha.guiTexture.pixelInset.width);
+		pixelInset.x = Mathf.Clamp(guitexture_flecha.guiTexture.pixelInset.x, 0f, Screen.width - 3f * guitexture_flecha.guiTexture.pixelInset.width);
 		guitexture_flecha.guiTexture.pixelInset = pixelInset;
 		Vector2 pixelOffset = guitext_distancia.guiText.pixelOffset;
 		pixelOffset.x = guitexture_flecha.guiTexture.pixelInset.x + separacion_gui;

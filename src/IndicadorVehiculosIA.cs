@@ -107,15 +107,14 @@ public class IndicadorVehiculosIA : MonoBehaviour {
 			inset_suavizado_y.y = posicion_fondo.y;
 			guitexture_fondo.guiTexture.pixelInset = inset_suavizado_y;
 			// The text follows the background centre, moving 95% of the way each frame.
-			guitext_nombre_piloto.guiText.pixelOffset = Vector2.Lerp(guitext_nombre_piloto.guiText.pixelOffset, new Vector2(guitexture_fondo.guiTexture.pixelInset.x + (float)(guitexture_fondo.guiTexture.pixelInset.width / 2), guitexture_fondo.guiTexture.pixelInset.y + (float)(guitexture_fondo.guiTexture.pixelInset.height / 2)), smooth);
+			guitext_nombre_piloto.guiText.pixelOffset = Vector2.Lerp(guitext_nombre_piloto.guiText.pixelOffset, new Vector2(guitexture_fondo.guiTexture.pixelInset.x + guitexture_fondo.guiTexture.pixelInset.width / 2, guitexture_fondo.guiTexture.pixelInset.y + guitexture_fondo.guiTexture.pixelInset.height / 2), smooth);
 		}
 	}
 
 	public virtual void ControlAlphaGUI(float distancia) {
 		// Alpha is (60 - distance) / 20: 5 units gives 2.75 (clamped by colour use), 40 gives 1,
 		// 60 gives 0 and 80 gives -1, so the tag is invisible from 60 units up.
-		float alpha_base = (float)(60 - distancia) * 0.5f;
-		float alpha = alpha_base / 10f;
+		float alpha = (60 - distancia) * 0.5f / 10f;
 		Color color_texto = guitext_nombre_piloto.color;
 		color_texto.a = alpha;
 		guitext_nombre_piloto.color = color_texto;

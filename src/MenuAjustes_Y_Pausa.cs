@@ -68,8 +68,6 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		// Fixed true, so each "== flag" test is a plain truth test.
-		bool flag = true;
 		// Only touches that begin this frame mark a button; the first matching button in this
 		// order wins for each touch.
 		for (int i = 0; i < Input.touchCount; i++) {
@@ -95,7 +93,7 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 		}
 		// Presses are acted on only once every finger is lifted, so a button fires on release.
 		if (Input.touchCount == 0) {
-			if (boton_menu_ajustes_pulsado == flag) {
+			if (boton_menu_ajustes_pulsado) {
 				mostrar_menu_ajustes = true;
 				boton_menu_ajustes_pulsado = false;
 				// Time scale 0 pauses physics and time-driven code; AudioListener volume 0
@@ -119,7 +117,7 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 				} else {
 					marcar_silenciar_sonido_musica.gameObject.SetActive(true);
 				}
-				if (script_gestion_sonidos.GetEfectosActivados() == flag) {
+				if (script_gestion_sonidos.GetEfectosActivados()) {
 					marcar_silenciar_sonido_motor.gameObject.SetActive(false);
 				} else {
 					marcar_silenciar_sonido_motor.gameObject.SetActive(true);
@@ -147,7 +145,7 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 			}
 			// Resume restores time and volume, brings back the race HUD and pushes the slider and
 			// assist values to the car only now.
-			if (boton_continuar_pulsado == flag) {
+			if (boton_continuar_pulsado) {
 				mostrar_menu_ajustes = false;
 				boton_continuar_pulsado = false;
 				Time.timeScale = 1f;
@@ -178,7 +176,7 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 				script_parametros_coche.SetSensibilidadControles(ajuste_sensibilidad_controles);
 				script_parametros_coche.SetInputFrenos(ajuste_input_frenos);
 				script_parametros_coche.SetAyudaDireccion(ayuda_direccion_activada);
-			} else if (boton_abandonar_pulsado == flag) {
+			} else if (boton_abandonar_pulsado) {
 				boton_abandonar_pulsado = false;
 				// Quitting counts an abandonment in saved prefs (the race end counts the race run),
 				// then sets the global flag.
@@ -187,7 +185,7 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 				// Sets the resume flag so that next frame with no touches the game unpauses
 				// through the branch above.
 				boton_continuar_pulsado = true;
-			} else if (boton_ayuda_direccion_pulsado == flag) {
+			} else if (boton_ayuda_direccion_pulsado) {
 				boton_ayuda_direccion_pulsado = false;
 				if (ayuda_direccion_activada) {
 					ayuda_direccion_activada = false;
@@ -196,7 +194,7 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 					ayuda_direccion_activada = true;
 					gui_seleccion_ayuda_direccion.gameObject.SetActive(true);
 				}
-			} else if (boton_restaurar_pulsado == flag) {
+			} else if (boton_restaurar_pulsado) {
 				boton_restaurar_pulsado = false;
 				// The assist mark is shown here whatever the restored assist value is.
 				gui_seleccion_ayuda_direccion.gameObject.SetActive(true);
@@ -204,19 +202,19 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 				ajuste_sensibilidad_controles = script_parametros_coche.GetSensibilidadControles();
 				ajuste_input_frenos = script_parametros_coche.GetInputFrenos();
 				ayuda_direccion_activada = script_parametros_coche.GetAyudaDireccion();
-			} else if (boton_sonido_motor_pulsado == flag) {
+			} else if (boton_sonido_motor_pulsado) {
 				boton_sonido_motor_pulsado = false;
 				// Toggles effects and keeps the mute mark in step with the new state.
-				if (script_gestion_sonidos.GetEfectosActivados() == flag) {
+				if (script_gestion_sonidos.GetEfectosActivados()) {
 					script_gestion_sonidos.DesactivarSonidosFX();
 					marcar_silenciar_sonido_motor.gameObject.SetActive(true);
 				} else {
 					script_gestion_sonidos.ActivarSonidosFX();
 					marcar_silenciar_sonido_motor.gameObject.SetActive(false);
 				}
-			} else if (boton_sonido_musica_pulsado == flag) {
+			} else if (boton_sonido_musica_pulsado) {
 				boton_sonido_musica_pulsado = false;
-				if (script_gestion_sonidos.GetMusicaActivada() == flag) {
+				if (script_gestion_sonidos.GetMusicaActivada()) {
 					script_gestion_sonidos.DesactivarMusica();
 					marcar_silenciar_sonido_musica.gameObject.SetActive(true);
 				} else {
@@ -238,7 +236,7 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 			ajuste_sensibilidad_controles = GUILayout.HorizontalSlider(ajuste_sensibilidad_controles, script_parametros_coche.GetMinSensibilidadControles(), script_parametros_coche.GetMaxSensibilidadControles());
 			mi_skin.label.normal.textColor = Color.white;
 			GUILayout.Label("-   ADJUST CONTROL SENSITIVITY   +");
-			GUILayout.Space((float)Screen.height * 0.05f);
+			GUILayout.Space(Screen.height * 0.05f);
 			ajuste_input_frenos = GUILayout.HorizontalSlider(ajuste_input_frenos, script_parametros_coche.GetMinInputFrenos(), script_parametros_coche.GetMaxInputFrenos());
 			GUILayout.Label("-   ADJUST BRAKES  +");
 			GUILayout.EndVertical();
@@ -255,10 +253,10 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 		mi_skin.label.fixedWidth = 0f;
 		mi_skin.label.normal.textColor = Color.white;
 		mi_skin.label.fontSize = Screen.width / 40;
-		ancho_area = (float)Screen.width / 1.5f;
+		ancho_area = Screen.width / 1.5f;
 		alto_area = Screen.width / 2;
-		pos_x_area = (float)Screen.width * 0.05f;
-		pos_y_area = (float)Screen.height * 0.1f;
+		pos_x_area = Screen.width * 0.05f;
+		pos_y_area = Screen.height * 0.1f;
 		mi_skin.horizontalSlider.fixedWidth = 0f;
 		mi_skin.horizontalSlider.fixedHeight = Screen.width / 30;
 		mi_skin.horizontalSliderThumb.fixedHeight = Screen.width / 30;

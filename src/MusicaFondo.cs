@@ -16,8 +16,7 @@ public class MusicaFondo : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 		
 		// OJO CON ESTO!!! En caso de duplicarse el objeto destrúyase
-		GameObject[] clon = null;
-		clon = GameObject.FindGameObjectsWithTag("ObjetoMusicaFondo");
+		GameObject[] clon = GameObject.FindGameObjectsWithTag("ObjetoMusicaFondo");
 		
 		// A copy that arrives with a later scene finds more than one tagged object and destroys
 		// itself, so the first player keeps playing.
@@ -41,9 +40,7 @@ public class MusicaFondo : MonoBehaviour
 	}
 	
 	public virtual void  Update (){
-		bool var_music_on = true;
-		
-		if (VariablesGlobales.reproducir_musica_menus == var_music_on)
+		if (VariablesGlobales.reproducir_musica_menus)
 			sound_source.mute = false;
 		else
 			sound_source.mute = true;

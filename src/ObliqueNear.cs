@@ -24,7 +24,7 @@ public class ObliqueNear : MonoBehaviour
 			new Vector4(Mathf.Sign(clipPlane.x), Mathf.Sign(clipPlane.y),1.0f,1.0f);
 		var viewSpaceCorner
 			=
-			(Vector4)(projection.inverse * normalizedClipSpaceCorner);
+			projection.inverse * normalizedClipSpaceCorner;
 		// The scale makes that corner land on the far plane after the rewrite, which keeps the
 		// depth range usable.
 		var scale

@@ -158,9 +158,8 @@ public class ParametrosCoche : MonoBehaviour {
 	/// Stored as an int because PlayerPrefs has no bool: 1 means on, 0 means off.
 	/// </summary>
 	public virtual void SetAyudaDireccion (bool b) {
-		bool aux = true;
 		ayuda_direccion = b;
-		if (b == aux)
+		if (b)
 			PlayerPrefs.SetInt("AyudaDireccion", 1);
 		else
 			PlayerPrefs.SetInt("AyudaDireccion", 0);

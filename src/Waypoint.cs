@@ -45,7 +45,7 @@ public class Waypoint : MonoBehaviour
 
 	public virtual void OnDrawGizmos()
 	{
-		if ((bool)next)
+		if (next)
 		{
 			Gizmos.color = Color.green;
 			Gizmos.DrawLine(transform.position, next.transform.position);
@@ -54,7 +54,7 @@ public class Waypoint : MonoBehaviour
 
 	public virtual void OnDrawGizmosSelected()
 	{
-		if ((bool)next)
+		if (next)
 		{
 			Gizmos.color = Color.red;
 			Gizmos.DrawLine(transform.position, next.transform.position);
