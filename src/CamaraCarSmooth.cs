@@ -24,7 +24,7 @@ public class CarSmoothFollow : MonoBehaviour
 	private float diferencia_angulos_camara_target;
 	private float variacion_giro_target_frame;
 	private float giro_frame_anterior;
-	public float aux;
+	public float factor_rotacion;
 	
 	public CarSmoothFollow()
 	{
@@ -55,9 +55,9 @@ public class CarSmoothFollow : MonoBehaviour
 
 		// Lerp factor grows with the yaw gap and frame time; the gap is the shortest turn either
 		// way, so 350 against 10 degrees gives 20. Lerp clamps the factor to 0..1.
-		aux = diferencia_angulos_camara_target * Time.deltaTime*100 * smooth_rotacion;
+		factor_rotacion = diferencia_angulos_camara_target * Time.deltaTime*100 * smooth_rotacion;
 		
-		transform.rotation = Quaternion.Lerp(transform.rotation, target.transform.rotation, aux);
+		transform.rotation = Quaternion.Lerp(transform.rotation, target.transform.rotation, factor_rotacion);
 		//SMOOTH ELEVACIÓN
 		transform.position = new Vector3(target.transform.position.x,target.transform.position.y + altura,target.transform.position.z);
 
